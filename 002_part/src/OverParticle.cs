@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Ź¦ÓęžŚľ┌£©
+/// </summary>
+public class OverParticle : MonoBehaviour {
+
+    public ParticleSystem myParticleSystem;
+    public ParticleSystem spark;
+ 
+}
