@@ -79,6 +79,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 	public void displayLevel()
 	{
 		lockMapSend();
+		createSmallLevel();
 		
 		for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i++)
 		{

@@ -87,6 +87,71 @@ public class FileData : MonoBehaviour {
     public static int[] limitRecormd = new int[AdjustData.BIG_MAP_COUNT];
     public static String[] LIMIT_RECORDM = new string[AdjustData.BIG_MAP_COUNT];
    
+    // PlayerPrefs keys of the per-map, per-level and per-motor values.
+    static FileData() {
+        for (int i = 0; i < AdjustData.BIG_MAP_COUNT; i++)
+        {
+            SMALL_MAP_PASSED[i] = "smallMapPass" + i;
+            LIMIT_RECORDM[i] = "limitRecordm" + i;
+            for (int j = 0; j < AdjustData.SMALL_MAP_COUNT; j++)
+            {
+                SMALL_MAP_SITUATION[i, j] = "smallMapSituation" + i + "_" + j;
+                SMALL_MAP_LESS_TIME[i, j] = "smallMapLessTime" + i + "_" + j;
+                SMALL_MAP_LESS_COUNT[i, j] = "smallMapLessCount" + i + "_" + j;
+            }
+        }
+        for (int i = 0; i < AdjustData.MOTOR_ALL_NUMBER; i++)
+        {
+            for (int j = 0; j < 5; j++)
+            {
+                MOTOR_PROPERTY[i, j] = "motorProperty" + i + "_" + j;
+            }
+        }
+    }
+
+    // Reads every saved value back; a value never saved keeps its starting default.
+    public static void loadData() {
+        usingMotor = PlayerPrefs.GetInt(USING_MOTOR, 0);
+        haveMotor = PlayerPrefs.GetInt(HAVE_MOTOR, 7);
+        usingPerson = PlayerPrefs.GetInt(USING_PERSON, 1);
+        havePerson = PlayerPrefs.GetInt(HAVE_PERSON, 2);
+        for (int i = 0; i < AdjustData.MOTOR_ALL_NUMBER; i++)
+        {
+            for (int j = 0; j < 5; j++)
+            {
+                motorProperty[i, j] = PlayerPrefs.GetInt(MOTOR_PROPERTY[i, j], 0);
+            }
+        }
+        bigMapPassed = PlayerPrefs.GetInt(BIG_MAP_PASSED, 1);
+        for (int i = 0; i < AdjustData.BIG_MAP_COUNT; i++)
+        {
+            // The first five levels of the first map are open from the start.
+            smallMapPassed[i] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[i], i == 0 ? Func.xx(5) : 0);
+            limitRecormd[i] = PlayerPrefs.GetInt(LIMIT_RECORDM[i], 0);
+            for (int j = 0; j < AdjustData.SMALL_MAP_COUNT; j++)
+            {
+                smallMapSituation[i, j] = PlayerPrefs.GetInt(SMALL_MAP_SITUATION[i, j], 0);
+                smallMapLessTime[i, j] = PlayerPrefs.GetFloat(SMALL_MAP_LESS_TIME[i, j], 0);
+                smallMapLessCount[i, j] = PlayerPrefs.GetInt(SMALL_MAP_LESS_COUNT[i, j], 0);
+            }
+        }
+        starCount = PlayerPrefs.GetInt(STAR_COUNT, 0);
+        coinCount = PlayerPrefs.GetInt(COIN_COUNT, 0);
+        music = PlayerPrefs.GetInt(MUSIC, 1);
+        sounds = PlayerPrefs.GetInt(SOUNDS, 1);
+        isUseGravity = PlayerPrefs.GetInt(IS_USE_GRAVITY, 1);
+        loadingTime = PlayerPrefs.GetString(LOADING_TIME, "-10");
+        garageIsNew = PlayerPrefs.GetInt(GARAGE_IS_NEW, 0);
+        remindBuyNewBike = PlayerPrefs.GetInt(REMIND_BUY_NEW_BIKE, 0);
+        rateAddCount = PlayerPrefs.GetInt(RATE_ADD_COUNT, 0);
+        isRate = PlayerPrefs.GetInt(IS_RATE, 0);
+        loadingCount = PlayerPrefs.GetInt(LOADING_COUNT, 0);
+        dailyLoadingCount = PlayerPrefs.GetInt(DAILY_LOADING_COUNT, 0);
+        bounds = PlayerPrefs.GetFloat(BOUNDS, 0);
+        adFree = PlayerPrefs.GetInt(ADFREE, 0);
+        GameData.motorIndex = usingMotor;
+        GameData.bikerIndex = usingPerson;
+    }
     public static void debugLogMessage() {
     }
     //选择骑手
@@ -96,6 +161,23 @@ public class FileData : MonoBehaviour {
         PlayerPrefs.SetInt(USING_PERSON, usingPerson);
         PlayerPrefs.Save();
         GameData.bikerIndex = usingPerson;
+    }
+    // Chooses the motor used in the race.
+    public static void chooseMotor(int index)
+    {
+        usingMotor = index;
+        PlayerPrefs.SetInt(USING_MOTOR, usingMotor);
+        PlayerPrefs.Save();
+        GameData.motorIndex = usingMotor;
+    }
+    // Saves the upgrade levels of one motor.
+    public static void saveMotorProperty(int motor)
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            PlayerPrefs.SetInt(MOTOR_PROPERTY[motor, i], motorProperty[motor, i]);
+        }
+        PlayerPrefs.Save();
     }
     //获得骑手
     public static void getPerson(int index)
@@ -180,6 +262,14 @@ public class FileData : MonoBehaviour {
     }
 
 
+    // Saves one level's mission mask, best time and least retries.
+    public static void saveSmallMap(int big, int small)
+    {
+        PlayerPrefs.SetInt(SMALL_MAP_SITUATION[big, small], smallMapSituation[big, small]);
+        PlayerPrefs.SetFloat(SMALL_MAP_LESS_TIME[big, small], smallMapLessTime[big, small]);
+        PlayerPrefs.SetInt(SMALL_MAP_LESS_COUNT[big, small], smallMapLessCount[big, small]);
+        PlayerPrefs.Save();
+    }
     //存储星星
     public static void saveStar()
     {

@@ -671,7 +671,7 @@ public class GamingClickUI : BaseUILogic
         unDisplayButton();
         skipPic.gameObject.active = true;
         // The early steps show only accelerate and brake.
-        if (state >= TeachUI.STATE.Start && state <= TeachUI.STATE.Titl)
+        if (state >= TeachUI.STATE.chooseMode && state <= TeachUI.STATE.Titl)
         {
             accButton.gameObject.active = true;
             brakeButton.gameObject.active = true;

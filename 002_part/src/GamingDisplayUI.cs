@@ -614,7 +614,7 @@ public class GamingDisplayUI : MonoBehaviour {
 
         bool flag = true;
         //教学模式前面章节不需要下列UI
-        if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.ReachCheckPoint)
+        if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Point)
         {
             flag = false;
         }

@@ -88,14 +88,14 @@ public class Motor_Biker : MonoBehaviour
         // the beginning and not from the checkpoint.
         if (Input.GetKey(KeyCode.R))
         {
-            GameData.isRestartScene = true;
+            GameData.isRestartScene = ConstData.ISRESTARTSCENE;
             controler.loadingUI.displyLoading(2);
         }
         if (Input.GetKey(KeyCode.E))
         {
 
             GamingStorageData.reset();
-            GameData.isRestartScene = true;
+            GameData.isRestartScene = ConstData.ISRESTARTSCENE;
             controler.loadingUI.displyLoading(2);
 
         }
@@ -191,13 +191,12 @@ public class Motor_Biker : MonoBehaviour
         else if (index == 0)
         {
             explosionBikerVel = new Vector3(0, UnityEngine.Random.Range(6f, 8f), 6);
-            // Random.Range(1,2) on ints always returns 1, so the motor's x speed here is always 1.
-            explosionMotorVel = new Vector3(UnityEngine.Random.Range(1,2) , UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(1f, 2f));
+            explosionMotorVel = new Vector3(UnityEngine.Random.Range(1f, 2f) , UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(1f, 2f));
         }
         else
         {
             explosionBikerVel = new Vector3(0, UnityEngine.Random.Range(8f, 10f), 2);
-            explosionMotorVel = new Vector3(UnityEngine.Random.Range(1, 2) , UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(1f, 2f));
+            explosionMotorVel = new Vector3(UnityEngine.Random.Range(1f, 2f) , UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(1f, 2f));
         }
     }
 

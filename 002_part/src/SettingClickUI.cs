@@ -275,8 +275,8 @@ public class SettingClickUI : BaseUILogic
 	/// </summary>
 	public void peopleShow()
 	{
-		isShowPeople = false;
-		peopleObj.SetActiveRecursively(false);
+		isShowPeople = true;
+		peopleObj.SetActiveRecursively(true);
 		// The count is sent before it is incremented.
 		Platform.creditFlurrySend("see credit, count : "+seeCreditCount);
 		seeCreditCount++;

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// A checkpoint of the course (a trigger collider): reached by the bike, it becomes the place the
+/// next attempt starts.
+/// </summary>
+public class CheckPoint : MonoBehaviour
+{
+    public CT_Game ct_game;
+    public int index;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer != LayerMask.NameToLayer("motor"))
+            return;
+        if (GameData.isFail || GameData.isOver)
+            return;
+        // Only a checkpoint further on than the last one counts.
+        if (index <= GamingStorageData.checkPointMaxIndex)
+            return;
+        ct_game.reachCheckPoint(this);
+    }
+}

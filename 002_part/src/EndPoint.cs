@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The end of the course (a trigger collider): the bike reaching it finishes the level.
+/// </summary>
+public class EndPoint : MonoBehaviour
+{
+    public CT_Game ct_game;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer != LayerMask.NameToLayer("motor"))
+            return;
+        if (GameData.isFail || GameData.isOver)
+            return;
+        ct_game.finish();
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays this object's clips on real time, so they run on while Time.timeScale is 0 (pause, die
+/// and tutorial screens).
+/// </summary>
+public class PauseButtonAnimation : MonoBehaviour
+{
+	//real seconds every clip lasts
+	public float clipLength = 0.5f;
+	
+	public string playingName;
+	private float startTime;
+	
+	//the level list whose tiles follow this panel while its clip plays
+	private ChooseLevelDisplay chooseLevelDisplay;
+	
+	public bool isPlayAnimation(string name)
+	{
+		return name == playingName && Time.realtimeSinceStartup - startTime < clipLength;
+	}
+	
+	public void playAniamtion(string name)
+	{
+		playingName = name;
+		startTime = Time.realtimeSinceStartup;
+	}
+	
+	public void chooseLevelAnimation(ChooseLevelDisplay display)
+	{
+		chooseLevelDisplay = display;
+	}
+	
+	void Update()
+	{
+		if(chooseLevelDisplay != null)
+		{
+			chooseLevelDisplay.reflectFollow();
+			// One last follow after the clip has ended, then the tiles stay where they are.
+			if(!isPlayAnimation(playingName))
+			{
+				chooseLevelDisplay = null;
+			}
+		}
+	}
+}

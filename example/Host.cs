@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+// Typed commands, one a line: each feeds input through the engine stand-in and runs frames.
+public static class Host
+{
+    public const float FRAME = 1f / 30f;
+
+    public static void start()
+    {
+        Engine.reset();
+        Scenes.register();
+        Application.LoadLevel(0);
+        frames(2);
+    }
+
+    public static void frames(int count)
+    {
+        for (int i = 0; i < count && !Application.hasQuit; i++)
+        {
+            safe(() => Engine.frame(FRAME));
+        }
+    }
+
+    // the game's own errors are printed, as Unity logs them, and the session goes on
+    static void safe(Action action)
+    {
+        try { action(); }
+        catch (Exception e) { Console.WriteLine("error: " + e); }
+    }
+
+    // false once the program should end
+    public static bool run(string line)
+    {
+        string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return true;
+        try
+        {
+            switch (w[0])
+            {
+                case "tap": press(w[1]); frames(1); release(); frames(1); break;
+                case "press": press(w[1]); frames(1); break;
+                case "release": release(); frames(1); break;
+                case "drag": drag(w[1], number(w[2])); break;
+                case "key": Input.setKey(key(w[1]), true); frames(1); Input.setKey(key(w[1]), false); frames(1); break;
+                case "hold": Input.setKey(key(w[1]), true); frames(1); break;
+                case "up": Input.setKey(key(w[1]), false); frames(1); break;
+                case "wait": frames(Mathf.CeilToInt(number(w[1]) / FRAME)); break;
+                case "contact": contact(find(w[1]), find(w[2]), true); break;
+                case "part": contact(find(w[1]), find(w[2]), false); break;
+                case "screen": Screen.width = (int)number(w[1]); Screen.height = (int)number(w[2]); break;
+                case "show": show(); break;
+                case "quit": return false;
+                default: Console.WriteLine("unknown command: " + w[0]); break;
+            }
+        }
+        catch (UnknownName e) { Console.WriteLine(e.Message); }
+        catch (IndexOutOfRangeException) { Console.WriteLine("missing argument for: " + w[0]); }
+        catch (ArgumentException) { Console.WriteLine("unknown key or number in: " + line.Trim()); }
+        catch (FormatException) { Console.WriteLine("unknown key or number in: " + line.Trim()); }
+        if (Application.hasQuit) { Console.WriteLine("the game quit"); return false; }
+        return true;
+    }
+
+    class UnknownName : Exception { public UnknownName(string name) : base("no object named " + name) { } }
+
+    static float number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static KeyCode key(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s, true); }
+
+    // the live object of that name, an active one first
+    public static GameObject find(string name)
+    {
+        GameObject found = null;
+        foreach (GameObject g in Engine.objects)
+        {
+            if (g.name != name) continue;
+            if (g.activeInHierarchy) return g;
+            if (found == null) found = g;
+        }
+        if (found == null) throw new UnknownName(name);
+        return found;
+    }
+
+    static Vector3 centre(GameObject g)
+    {
+        GUIElement e = g.GetComponent<GUIElement>();
+        if (e == null) throw new UnknownName(g.name + " on screen");
+        Rect r = e.GetScreenRect();
+        return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+    }
+
+    static void contact(GameObject a, GameObject b, bool begin)
+    {
+        safe(() => Engine.contact(a, b, begin));
+        frames(1);
+    }
+
+    static void press(string name)
+    {
+        Input.mousePosition = centre(find(name));
+        Input.setMouseButton(true);
+    }
+
+    static void release() { Input.setMouseButton(false); }
+
+    static void drag(string name, float dx)
+    {
+        press(name);
+        frames(1);
+        for (int i = 1; i <= 5; i++)
+        {
+            Input.mousePosition += new Vector3(dx / 5, 0, 0);
+            frames(1);
+        }
+        release();
+        frames(1);
+    }
+
+    static void show()
+    {
+        Console.WriteLine("scene " + Application.loadedLevel + "  time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture)
+            + "  timeScale " + Time.timeScale);
+        List<string> buttons = new List<string>(), texts = new List<string>();
+        foreach (GameObject g in Engine.objects)
+        {
+            if (!g.activeInHierarchy) continue;
+            if (g.GetComponent<BaseButton>() != null) buttons.Add(g.name);
+            GUIText t = g.GetComponent<GUIText>();
+            if (t != null && !string.IsNullOrEmpty(t.text)) texts.Add(g.name + "=\"" + t.text + "\"");
+        }
+        Console.WriteLine("buttons: " + string.Join(", ", buttons));
+        Console.WriteLine("texts: " + string.Join(", ", texts));
+        Console.WriteLine("coins " + FileData.coinCount + "  stars " + FileData.starCount + "  level " + GameData.bigMapIndex + "-" + GameData.smallMapIndex
+            + "  bike " + GameData.motorIndex);
+        if (Application.loadedLevel == 1)
+            Console.WriteLine("run: retries " + GamingStorageData.retryCount + "  checkpoint " + GamingStorageData.checkPointMaxIndex
+                + "  boost " + GamingStorageData.flamePushTime.ToString("0.0", CultureInfo.InvariantCulture)
+                + "  failed " + GameData.isFail + "  over " + GameData.isOver + "  teach " + GameData.isTeach);
+    }
+}

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// Scene 1, the race: Controler and every part its fields name, the race screens, the bike, and one plain
+// level along +z (start, two checkpoints, three coins, a fan, a bomb, the end) for every level index.
+public static class RaceScene
+{
+    static readonly string[] BONES = { BaseBiker.ROOT, BaseBiker.LEFT_HIPS, BaseBiker.LEFT_KNEE, BaseBiker.LEFT_FOOT, BaseBiker.RIGHT_HIPS,
+        BaseBiker.RIGHT_KNEE, BaseBiker.RIGHT_FOOT, BaseBiker.LEFT_ARM, BaseBiker.LEFT_ELBOW, BaseBiker.LEFT_HAND, BaseBiker.RIGHT_ARM,
+        BaseBiker.RIGHT_ELBOW, BaseBiker.RIGHT_HAND, BaseBiker.MIDDLE_SPINE, BaseBiker.HEAD };
+    static readonly string[] RACE_BUTTONS = { "acc", "brake", "pitchup", "pitchdown", "raise", "reset", "flamepush", "help" };
+
+    static GameObject body(string name, Transform parent, Vector3 position, bool trigger)
+    {
+        GameObject g = Filler.make(name, parent);
+        g.transform.position = position;
+        g.AddComponent<BoxCollider>().isTrigger = trigger;
+        return g;
+    }
+
+    public static void prefabs()
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.prefab("Biker/biker" + i, () =>
+            {
+                GameObject rider = Filler.make("biker", null);
+                Transform root = null;
+                foreach (string bone in BONES)
+                {
+                    foreach (string name in new[] { bone, bone + "_Copy" })
+                    {
+                        GameObject b = body(name, root == null ? rider.transform : root, Vector3.zero, false);
+                        b.AddComponent<Rigidbody>();
+                        if (root == null) root = b.transform;
+                    }
+                }
+                body(BaseBiker.HEAD_COPY, root, Vector3.zero, false);
+                return rider;
+            });
+        }
+        Engine.prefab("Scene/Particle/explosion", () => Filler.add<ParticleSystem>("explosion", null).gameObject);
+        Engine.registerResource("Scene/Physics/biker", new PhysicMaterial());
+        GameObject level = Engine.prefab("Scene/Level/level", () =>
+        {
+            GameScene scene = Filler.add<GameScene>("level", null);
+            scene.startPoint = Filler.make("start", scene.transform).transform;
+            body("checkPoint0", scene.transform, new Vector3(0, 0, 100), true).AddComponent<CheckPoint>();
+            body("coin0", scene.transform, new Vector3(0, 1, 60), true).AddComponent<Coin>();
+            body("coin1", scene.transform, new Vector3(0, 1, 140), true).AddComponent<Coin>();
+            body("fan", scene.transform, new Vector3(0, 0, 180), true).AddComponent<Fan>();
+            GameObject bomb = body("bomb", scene.transform, new Vector3(0, 0, 220), false);
+            bomb.AddComponent<MeshRenderer>();
+            bomb.AddComponent<Bomb>();
+            body("checkPoint1", scene.transform, new Vector3(0, 0, 260), true).AddComponent<CheckPoint>();
+            body("coin2", scene.transform, new Vector3(0, 1, 300), true).AddComponent<Coin>();
+            body("end", scene.transform, new Vector3(0, 0, 400), true).AddComponent<EndPoint>();
+            return scene.gameObject;
+        });
+        for (int big = 0; big < AdjustData.BIG_MAP_COUNT; big++)
+            for (int small = 0; small < AdjustData.SMALL_MAP_COUNT; small++)
+                Engine.registerResource("Scene/Level/level_" + big + "_" + small, level);
+    }
+
+    static T part<T>(string name) where T : Component { return Filler.add<T>(name, null); }
+
+    public static void build()
+    {
+        body("ground", null, Vector3.zero, false);
+        GamingClickUI click = part<GamingClickUI>("GamingClickUI");
+        PlayGameUIPosition layout = click.gameObject.AddComponent<PlayGameUIPosition>();
+        Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
+        foreach (string name in RACE_BUTTONS)
+        {
+            buttons[name] = Filler.make(name, click.transform);
+            buttons[name].AddComponent<GUITexture>();
+        }
+        layout.acc = buttons["acc"]; layout.brake = buttons["brake"]; layout.pitchUp = buttons["pitchup"];
+        layout.pitchDown = buttons["pitchdown"]; layout.raise = buttons["raise"];
+        part<GamingDisplayUI>("GamingDisplayUI");
+        part<TeachUI>("TeachUI");
+        part<DieClickUI>("DieClickUI");
+        part<PauseClickUI>("PauseClickUI");
+        part<LoadingUI>("LoadingUI").gameObject.AddComponent<CT_Mission>();
+        part<HelpUI>("HelpUI");
+        part<CT_MotorCheck>("CT_MotorCheck");
+        CT_Particle particles = part<CT_Particle>("CT_Particle");
+
+        // the bike: one body with the only Rigidbody, two wheels
+        GameObject bike = body("bike", null, Vector3.zero, false);
+        Rigidbody rigid = bike.AddComponent<Rigidbody>();
+        Motor motor = bike.AddComponent<Motor>();
+        motor.motorBody = motor.motorBoxCollider = bike.AddComponent<ContactCheck>();
+        motor.motorRigidbody = motor.motorAllRigidbody = rigid;
+        bike.AddComponent<Motor_Biker>();
+        motor.frontWheel = body("frontWheel", bike.transform, new Vector3(0, 0, 1), false).AddComponent<Wheel>();
+        motor.backWheel = body("backWheel", bike.transform, new Vector3(0, 0, -1), false).AddComponent<Wheel>();
+        motor.frontWheel.wheelRigidbody = motor.backWheel.wheelRigidbody = rigid;
+        Func.setLayer(bike, "motor");
+        CT_Motor ct_motor = part<CT_Motor>("CT_Motor");
+        ct_motor.motorParent = bike;
+        part<CT_Biker>("CT_Biker").gameObject.AddComponent<BaseBiker>();
+        part<CT_Game>("CT_Game").gameObject.AddComponent<CT_Pause>();
+        part<CT_Audio>("CT_Audio");
+        part<CT_BikerAnimation>("CT_BikerAnimation");
+        part<FollowMotor>("FollowMotor");
+        part<Audio>("Audio");
+        foreach (BaseParticle effect in new BaseParticle[] { Filler.add<MotorDirtParticle>("dirt", particles.transform), Filler.add<FlushFlameParticle>("flame", particles.transform),
+            Filler.add<GasParticle>("gas", particles.transform), Filler.add<SplashParticle>("splash", particles.transform),
+            Filler.add<SplashSmokeParticle>("splashSmoke", particles.transform), Filler.add<MarshParticle>("marsh", particles.transform),
+            Filler.add<SnowParticle>("snow", particles.transform), Filler.add<YuParticle>("rain", particles.transform) })
+        {
+            effect.gameObject.AddComponent<ParticleSystem>();
+            effect.gameObject.AddComponent<ParticleEmitter>();
+            effect.particle = effect.gameObject;
+            effect.startTransform = bike.transform;
+        }
+        Filler.add<OverParticle>("over", particles.transform);
+        part<Controler>("Controler");
+        Filler.fill(new List<GameObject>(Engine.objects).ToArray());
+
+        GamingDisplayUI display = Object.FindObjectOfType<GamingDisplayUI>();
+        display.checkPoint[0].AddComponent<MeshRenderer>();
+        display.coin[0].AddComponent<MeshRenderer>();
+        display.flamePlane.AddComponent<MeshFilter>().mesh.vertices = new Vector3[4];
+        Object.FindObjectOfType<CT_Biker>().bikerParent = Filler.make("bikerParent", null);
+    }
+}
