@@ -14,6 +14,10 @@ public static class Filler
     public static Dictionary<string, string> holders = new Dictionary<string, string>();
     // "Owner.field" -> array size where the code leaves the array null or empty
     public static Dictionary<string, int> sizes = new Dictionary<string, int>();
+    // fields (by name, or "Owner.field") the code fills itself when they are null: left empty
+    public static HashSet<string> skip = new HashSet<string>();
+    // objects (by name) that start hidden: the panels a scene is saved with switched off
+    public static HashSet<string> hidden = new HashSet<string>();
 
     public static void reset() { cell = 0; }
 
@@ -31,11 +35,12 @@ public static class Filler
         return make(name, parent).AddComponent<T>();
     }
 
-    // a place of its own on an 800 x 480 layout: 40 x 40 px cells
+    // a place of its own on an 800 x 480 layout: 80 x 60 px cells, wide enough for the hit areas the buttons add
+    // (up to 60 px aside); each further round of 80 cells is shifted by half a cell
     static void place(GameObject g)
     {
-        int c = cell++;
-        g.transform.position = new Vector3((c % 20) * 0.05f + 0.005f, 1 - (c / 20 % 12 + 1) / 12f + 0.005f, 0);
+        int c = cell++, round = c / 80 % 2;
+        g.transform.position = new Vector3((c % 10) * 0.1f + 0.005f + round * 0.05f, 1 - (c / 10 % 8 + 1) / 8f + 0.005f + round * 0.0625f, 0);
         GUITexture t = g.GetComponent<GUITexture>();
         if (t != null) t.pixelInset = new Rect(0, 0, 30, 30);
     }
@@ -88,6 +93,8 @@ public static class Filler
         List<Component> all = new List<Component>();
         foreach (GameObject r in roots) all.AddRange(r.GetComponentsInChildren<Component>(true));
         foreach (Component c in all) if (c is MonoBehaviour && c.GetType().Assembly != typeof(GameObject).Assembly) fill(c);
+        foreach (GameObject r in roots)
+            foreach (Transform t in r.GetComponentsInChildren<Transform>(true)) if (hidden.Contains(t.name)) t.gameObject.SetActive(false);
     }
 
     public static void fill(Component c)
@@ -97,6 +104,7 @@ public static class Filler
             Type t = f.FieldType;
             object v = f.GetValue(c);
             string key = c.GetType().Name + "." + f.Name;
+            if (skip.Contains(key) || skip.Contains(f.Name)) continue;
             if (t.IsArray && t.GetArrayRank() == 1)
             {
                 Type e = t.GetElementType();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 // Typed commands, one a line: each feeds input through the engine stand-in and runs frames.
@@ -34,7 +35,10 @@ public static class Host
     // false once the program should end
     public static bool run(string line)
     {
-        string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        // words split at spaces; a name with spaces is quoted: contact "Bip02 Head" ground
+        MatchCollection found = Regex.Matches(line, "\"[^\"]*\"|\\S+");
+        string[] w = new string[found.Count];
+        for (int i = 0; i < w.Length; i++) w[i] = found[i].Value.Trim('"');
         if (w.Length == 0) return true;
         try
         {
@@ -85,8 +89,8 @@ public static class Host
 
     static Vector3 centre(GameObject g)
     {
-        GUIElement e = g.GetComponent<GUIElement>();
-        if (e == null) throw new UnknownName(g.name + " on screen");
+        GUIElement e = g.GetComponent<GUIElement>() ?? g.GetComponentInChildren<GUIElement>();
+        if (e == null || !onScreen(e.gameObject)) throw new UnknownName(g.name + " on screen");
         Rect r = e.GetScreenRect();
         return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
     }
@@ -118,17 +122,26 @@ public static class Host
         frames(1);
     }
 
+    static bool onScreen(GameObject g)
+    {
+        Rect r = g.GetComponent<GUIElement>() == null ? new Rect(0, 0, 1, 1) : g.GetComponent<GUIElement>().GetScreenRect();
+        return r.xMax > 0 && r.x < Screen.width && r.yMax > 0 && r.y < Screen.height;
+    }
+
     static void show()
     {
         Console.WriteLine("scene " + Application.loadedLevel + "  time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture)
             + "  timeScale " + Time.timeScale);
         List<string> buttons = new List<string>(), texts = new List<string>();
+        List<GameObject> seen = Engine.objects.FindAll(g => g.activeInHierarchy && g.GetComponent<BaseButton>() != null && onScreen(g));
+        // only what is on screen; a button whose name others share (a level tile's background) goes by its parent
+        foreach (GameObject g in seen)
+            buttons.Add(seen.FindAll(o => o.name == g.name).Count > 1 && g.transform.parent != null ? g.transform.parent.name : g.name);
         foreach (GameObject g in Engine.objects)
         {
             if (!g.activeInHierarchy) continue;
-            if (g.GetComponent<BaseButton>() != null) buttons.Add(g.name);
             GUIText t = g.GetComponent<GUIText>();
-            if (t != null && !string.IsNullOrEmpty(t.text)) texts.Add(g.name + "=\"" + t.text + "\"");
+            if (t != null && !string.IsNullOrEmpty(t.text) && onScreen(g)) texts.Add(g.name + "=\"" + t.text + "\"");
         }
         Console.WriteLine("buttons: " + string.Join(", ", buttons));
         Console.WriteLine("texts: " + string.Join(", ", texts));
@@ -138,5 +151,13 @@ public static class Host
             Console.WriteLine("run: retries " + GamingStorageData.retryCount + "  checkpoint " + GamingStorageData.checkPointMaxIndex
                 + "  boost " + GamingStorageData.flamePushTime.ToString("0.0", CultureInfo.InvariantCulture)
                 + "  failed " + GameData.isFail + "  over " + GameData.isOver + "  teach " + GameData.isTeach);
+        PlayGameUIPosition layout = UnityEngine.Object.FindObjectOfType<PlayGameUIPosition>();
+        if (layout != null)
+            Console.WriteLine("race buttons (px): " + string.Join("  ", Array.ConvertAll(new[] { layout.acc, layout.brake, layout.pitchUp, layout.pitchDown, layout.raise },
+                g => g.name + " " + g.guiTexture.GetScreenRect().x.ToString("0", CultureInfo.InvariantCulture) + "," + g.guiTexture.GetScreenRect().y.ToString("0", CultureInfo.InvariantCulture))));
+        CT_Motor motor = UnityEngine.Object.FindObjectOfType<CT_Motor>();
+        if (motor != null)
+            Console.WriteLine("bike: at " + motor.myMotor.motorRigidbody.position + "  speed " + motor.myMotor.motorRigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture)
+                + "  turn " + motor.myMotor.motorRigidbody.rotation.eulerAngles.x.ToString("0", CultureInfo.InvariantCulture));
     }
 }

@@ -9,6 +9,21 @@ public static class RaceScene
         BaseBiker.RIGHT_KNEE, BaseBiker.RIGHT_FOOT, BaseBiker.LEFT_ARM, BaseBiker.LEFT_ELBOW, BaseBiker.LEFT_HAND, BaseBiker.RIGHT_ARM,
         BaseBiker.RIGHT_ELBOW, BaseBiker.RIGHT_HAND, BaseBiker.MIDDLE_SPINE, BaseBiker.HEAD };
     static readonly string[] RACE_BUTTONS = { "acc", "brake", "pitchup", "pitchdown", "raise", "reset", "flamepush", "help" };
+    // which panel object holds which pieces (the code shows a panel with SetActiveRecursively(true))
+    static readonly string[][] HOLDERS = {
+        new[] { "TeachUI.chooseModeObj", "modeGravityPic", "modeButtonPic", "okPic", "buttonDuihao", "gravityDuihao" },
+        new[] { "TeachUI.accObj", "accFinger" }, new[] { "TeachUI.brakeObj", "brakeFinger" },
+        new[] { "TeachUI.titlButtonobj", "titlFinger" }, new[] { "TeachUI.titlGravityobj", "titlGravity" },
+        new[] { "TeachUI.nitroButtonObj", "nitroFinger" }, new[] { "TeachUI.nitroTipsObj", "nitroTipsPic", "nitroHandPic" },
+        new[] { "TeachUI.pointObj", "pointPic", "pointTipsPic" },
+        new[] { "TeachUI.handleButtonObj", "handleButtonFinger" }, new[] { "TeachUI.handleGravityObj", "handleGravityFinger" },
+        new[] { "DieClickUI.limitObj", "checkButtonPic", "noButtonPic" },
+        new[] { "PauseClickUI.skipObj", "skipNoButtonPic", "skipYesButtonPic" },
+        new[] { "HelpUI.circleObj", "accCircle", "brakeCircle", "pitchDownCircle", "pitchUpCircle", "raiseCircle", "checkpointCircle" },
+        new[] { "HelpUI.coinObj", "coinArrow", "coinText", "coinCircle", "checkPointArrow", "checkPointText" },
+    };
+    // the panels the scene keeps hidden until their code shows them
+    static readonly string[] PANELS = { "TeachUI", "DieClickUI", "PauseClickUI", "HelpUI" };
 
     static GameObject body(string name, Transform parent, Vector3 position, bool trigger)
     {
@@ -20,6 +35,11 @@ public static class RaceScene
 
     public static void prefabs()
     {
+        foreach (string[] row in HOLDERS)
+        {
+            string owner = row[0].Substring(0, row[0].IndexOf('.'));
+            for (int i = 1; i < row.Length; i++) Filler.holders[owner + "." + row[i]] = row[0];
+        }
         for (int i = 0; i < 2; i++)
         {
             Engine.prefab("Biker/biker" + i, () =>
@@ -66,14 +86,21 @@ public static class RaceScene
 
     public static void build()
     {
+        new GameObject("Clips").AddComponent<Clips>();
         body("ground", null, Vector3.zero, false);
         GamingClickUI click = part<GamingClickUI>("GamingClickUI");
         PlayGameUIPosition layout = click.gameObject.AddComponent<PlayGameUIPosition>();
         Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
-        foreach (string name in RACE_BUTTONS)
+        // on the 800 x 480 layout: pitch buttons bottom left, brake and accelerate bottom right, boost above them,
+        // help and pause top right (GamingClickUI puts raise at its own height)
+        float[,] places = { { 0.88f, 0.03f }, { 0.74f, 0.03f }, { 0.02f, 0.03f }, { 0.14f, 0.03f }, { 0.02f, 0.22f },
+            { 0.92f, 0.86f }, { 0.88f, 0.25f }, { 0.84f, 0.86f } };
+        for (int i = 0; i < RACE_BUTTONS.Length; i++)
         {
+            string name = RACE_BUTTONS[i];
             buttons[name] = Filler.make(name, click.transform);
-            buttons[name].AddComponent<GUITexture>();
+            buttons[name].transform.position = new Vector3(places[i, 0], places[i, 1], 0);
+            buttons[name].AddComponent<GUITexture>().pixelInset = i < 5 ? new Rect(0, 0, 80, 80) : new Rect(0, 0, 50, 50);
         }
         layout.acc = buttons["acc"]; layout.brake = buttons["brake"]; layout.pitchUp = buttons["pitchup"];
         layout.pitchDown = buttons["pitchdown"]; layout.raise = buttons["raise"];
@@ -118,6 +145,8 @@ public static class RaceScene
         Filler.add<OverParticle>("over", particles.transform);
         part<Controler>("Controler");
         Filler.fill(new List<GameObject>(Engine.objects).ToArray());
+        foreach (string panel in PANELS)
+            foreach (Transform piece in GameObject.Find(panel).transform) piece.gameObject.SetActiveRecursively(false);
 
         GamingDisplayUI display = Object.FindObjectOfType<GamingDisplayUI>();
         display.checkPoint[0].AddComponent<MeshRenderer>();

@@ -24,6 +24,7 @@ public static class Scenes
             Filler.sizes[owner + ".completeSituation"] = Filler.sizes[owner + ".missionText"] = Filler.sizes[owner + ".missionIsDone"] = 3;
             Filler.sizes[owner + ".missionPic"] = Filler.sizes[owner + ".tipsText"] = 2;
         }
+        Filler.skip.Add("commonClickObj");
         Filler.sizes["GamingDisplayUI.checkPoint"] = Filler.sizes["GamingDisplayUI.coin"] = 1;
         Filler.sizes["ChooseLevelList.myCurveSpeedMessage"] = 61;
         Filler.sizes["LoadingUI.levelMapPic"] = 9;
@@ -31,22 +32,49 @@ public static class Scenes
         Filler.sizes["StoreUI.purchasePic"] = Filler.sizes["StoreUI.purchaseButton"] = 6;
         Filler.sizes["Audio.audioClip"] = Enum.GetValues(typeof(Audio.STATE_AUDIO_NAME)).Length;
         Filler.sizes["CT_Audio.audioClip"] = Enum.GetValues(typeof(STATE_AUDIO_NAME)).Length;
+        Filler.sizes["GarageClickUI.leveUpPic"] = 8;
+        Filler.sizes["GarageDisplayUI.motor"] = 5;
+        Filler.sizes["GarageDisplayUI.levelText"] = 4;
+        Filler.sizes["SettingClickUI.handlePic"] = Filler.sizes["SettingClickUI.soundPic"] = Filler.sizes["BoundsUI.loginDayTexture"] = 2;
+        Filler.sizes["BoundsUI.boundsPay"] = Filler.sizes["BoundsUI.loginDayPic"] = 7;
+        Filler.sizes["BoundsUI.addBoundText"] = Filler.sizes["BoundsUI.addBoundPic"] = 4;
         hold("MainUI.up", "playPic", "garagePic", "settingPic", "limitPic");
         hold("StoreUI.right", "purchasePic0", "purchasePic1", "purchasePic2", "purchasePic3", "purchasePic4", "purchasePic5", "exitPic");
         hold("LoadingUI.up", "exitPic");
-        hold("LoadingUI.right", "nextPic", "rightMission", "rightTipsBackground", "levelMap", "levelName", "loading", "background");
-        hold("ChooseLevelDisplay.right", "listBackground");
+        hold("LoadingUI.right", "nextPic", "nextText", "sign", "rightMission", "rightTipsBackground", "rightBackground", "levelMap", "levelName",
+            "loading", "background", "isAllScreenBackground");
+        hold("LoadingUI.rightMission", "missionText0", "missionText1", "missionText2", "missionIsDone0", "missionIsDone1", "missionIsDone2");
+        hold("LoadingUI.rightTipsBackground", "tipsText0", "tipsText1");
+        // right carries only the pages (it is laid out at the origin, page n at x = -n, and starts empty: the tiles come
+        // on the first display); the drag area shows with listBackground
+        hold("ChooseLevelDisplay.right", "ChooseLevelList.listParent");
+        hold("ChooseLevelDisplay.listBackground", "background", "ChooseLevelList.listBackgroundPic");
+        hold("ChooseLevelDisplay.up", "ChooseLevelList.exitPic", "smallMapText");
+        hold("ChooseLevelDisplay.down", "downListIndex0", "downListIndex1", "downListIndex2", "downListIndex3", "leftPic", "rightPic",
+            "ChooseLevelList.beforeIndexListPic", "ChooseLevelList.nextIndexListPic");
+        hold("ChooseLevelList.tipsBackground", "tipsText");
         hold("ExitUI.showScreenViewObj", "yesPic", "noPic", "moreGamePic");
         hold("ExitUI.noShowScreenViewObj", "yesPicNoScreen", "noPicNoScreen", "moreGamePicNoScreen");
         hold("GarageDisplayUI.garage", "GarageClickUI.nextPic", "GarageClickUI.beforePic", "GarageClickUI.upgragePic", "GarageClickUI.exitPic",
-            "GarageClickUI.ok_nextPic", "GarageClickUI.buyMotorPic", "GarageClickUI.motorBackgroundPic", "priceText", "upgrade");
+            "GarageClickUI.ok_nextPic", "GarageClickUI.buyMotorPic", "GarageClickUI.motorBackgroundPic", "priceText", "upgrade",
+            "motor0", "motor1", "motor2", "motor3", "motor4");
         hold("GarageDisplayUI.upgrade", "GarageClickUI.leveUpPic0", "GarageClickUI.leveUpPic1", "GarageClickUI.leveUpPic2", "GarageClickUI.leveUpPic3",
             "GarageClickUI.leveUpPic4", "GarageClickUI.leveUpPic5", "GarageClickUI.leveUpPic6", "GarageClickUI.leveUpPic7", "costText",
             "levelText0", "levelText1", "levelText2", "levelText3");
-        hold("SettingClickUI.right", "backButtonPic", "gravityButtonPic", "handleButtonPic", "soundButtonPic", "musicButtonPic", "peoplePic", "signObj");
+        hold("SettingClickUI.right", "backButtonPic", "gravityButtonPic", "handleButtonPic", "soundButtonPic", "musicButtonPic", "peoplePic", "signObj",
+            "gravityPic", "buttonClickPic", "gravityText", "handleText", "bounds", "peopleObj");
         hold("SettingClickUI.peopleObj", "creditBackPic");
         hold("LimitUI.right", "exitPic", "okPic", "timeLeftTime", "starLight");
-        hold("BoundsUI.background", "exitPic", "okPic", "loginThisDay", "loginTips1", "loginTips2");
+        hold("BoundsUI.background", "exitPic", "okPic", "loginThisDay", "loginTips1", "loginTips2", "loginDayPic0", "loginDayPic1", "loginDayPic2",
+            "loginDayPic3", "loginDayPic4", "loginDayPic5", "loginDayPic6", "addBoundText0", "addBoundText1", "addBoundText2", "addBoundText3",
+            "addBoundPic0", "addBoundPic1", "addBoundPic2", "addBoundPic3");
+        // the panels a scene starts with hidden (each is shown by its own code)
+        foreach (string h in new[] { "LoadingUI.up", "LoadingUI.down", "LoadingUI.right", "ChooseLevelDisplay.listBackground", "ChooseLevelDisplay.up",
+            "ChooseLevelDisplay.down", "ChooseLevelList.tipsBackground", "GarageDisplayUI.garage", "GarageDisplayUI.upgrade", "SettingClickUI.right",
+            "SettingClickUI.peopleObj", "ExitUI.showScreenViewObj", "ExitUI.noShowScreenViewObj", "LimitUI.right", "BoundsUI.background" })
+            Filler.hidden.Add(h);
+        Clips.offScreen.Add("StoreUI.background");
+        Clips.offScreen.Add("StoreUI.right");
     }
 
     // pieces named "Owner.field" (or "Other.field" when given with its owner) are held by holder
@@ -63,11 +91,12 @@ public static class Scenes
         Engine.prefab("GUI/Common/Common", () =>
         {
             CommonClickUI bar = part<CommonClickUI>("Common");
+            bar.transform.position = new Vector3(0, 0.08f, 0);   // where its owners put it
             StoreUI store = Filler.add<StoreUI>("Store", bar.transform);
             bar.storeUi = store;
             store.commonClickUi = bar;
-            store.background = Filler.make("StoreUI.background", bar.transform);
-            store.right = Filler.make("StoreUI.right", bar.transform);
+            store.background = Filler.make("StoreUI.background", store.transform);
+            store.right = Filler.make("StoreUI.right", store.transform);
             Filler.fill(bar.gameObject);
             return bar.gameObject;
         });
@@ -75,12 +104,14 @@ public static class Scenes
         {
             SettingClickUI setting = part<SettingClickUI>("SettingUI");
             Filler.fill(setting.gameObject);
+            // loaded by the race's pause screen, which shows the buttons one by one: the panel up, its pieces hidden
+            setting.right.SetActive(true);
+            foreach (Transform piece in setting.right.transform) piece.gameObject.SetActive(false);
             return setting.gameObject;
         });
         Engine.prefab("Level/smallLevel", () =>
         {
             SmallLevelUnit unit = part<SmallLevelUnit>("smallLevel");
-            unit.transform.position = new Vector3(0.49825f, 0.4999166f, 0);
             GameObject background = Filler.make("background", unit.transform);
             background.AddComponent<GUITexture>().pixelInset = new Rect(-15, -10, 30, 20);
             background.AddComponent<SmallLevelCheckAppear>().unit = unit;
@@ -92,6 +123,7 @@ public static class Scenes
             unit.starReflect = new CameraReflect[3];
             for (int i = 0; i < 3; i++) unit.starReflect[i] = Filler.add<CameraReflect>("star" + i, unit.transform);
             foreach (CameraReflect r in unit.GetComponentsInChildren<CameraReflect>(true)) r.reflectObj = background;
+            unit.transform.position = new Vector3(0.49825f, 0.4999166f, 0);   // its children sit at its place
             return unit.gameObject;
         });
         RaceScene.prefabs();
@@ -99,6 +131,7 @@ public static class Scenes
 
     static void menu()
     {
+        new GameObject("Clips").AddComponent<Clips>();
         MainUI main = part<MainUI>("MainUI");
         main.gameObject.AddComponent<Audio>();
         ChooseLevelDisplay choose = part<ChooseLevelDisplay>("ChooseLevelDisplay");
@@ -114,6 +147,7 @@ public static class Scenes
         part<BoundsUI>("BoundsUI");
         part<LimitUI>("LimitUI");
         Filler.fill(new List<GameObject>(Engine.objects).ToArray());
+        choose.right.transform.position = list.listParent.transform.position = Vector3.zero;
         for (int i = 0; i < choose.parent.Length; i++)
         {
             choose.parent[i].transform.parent = list.listParent.transform;

@@ -86,6 +86,12 @@ public class BaseButton : MonoBehaviour
 			lastTime = Time.realtimeSinceStartup;
 			dragButton(this);
 		}
+		else if(isTouch && Input.GetMouseButton(0) && rect.Contains(mouse))
+		{
+			// A press held still keeps touching, as a touch screen reports it every frame: the
+			// race buttons hold their input this way.
+			touchButton(this);
+		}
 		if(isTouch && Input.GetMouseButtonUp(0))
 		{
 			isTouch = false;

@@ -98,6 +98,9 @@ public class CT_Game : MonoBehaviour
         controler.ct_bikerAnimation.reset();
 
         controler.dieClickUI.reset();
+        // The die screen shows its pieces one by one, so they are hidden the same way.
+        controler.dieClickUI.unDisplayUI();
+        controler.dieClickUI.listenButtonPic.gameObject.active = false;
         controler.pauseDisplayUI.reset();
         controler.loadingUI.unDisplayLoading();
         controler.teachUI.reset();
@@ -170,6 +173,14 @@ public class CT_Game : MonoBehaviour
                     teachUI.titlStart();
                 }
                 break;
+            case TeachUI.STATE.Titl:
+                // With tilt steering there is no button to press: the step ends once its
+                // animation has shown for a while (real time, the game is frozen).
+                if (GameData.isGravity && Time.realtimeSinceStartup - teachUI.titlStartTime > AdjustData.teachStepTime)
+                {
+                    teachUI.titlEnd();
+                }
+                break;
             case TeachUI.STATE.TitlToNitroTips:
                 if (isStepTime)
                 {
@@ -186,12 +197,16 @@ public class CT_Game : MonoBehaviour
                 if (isStepTime)
                 {
                     teachUI.NitroStart();
+                    // The step's own control: the race buttons of the late steps and the boost.
+                    controler.gamingClickUI.teachDisplayUI(teachUI.myState);
+                    controler.gamingClickUI.flamePushButton.gameObject.active = true;
                 }
                 break;
             case TeachUI.STATE.NitroToHandle:
                 if (isStepTime)
                 {
                     teachUI.handleStart();
+                    controler.gamingClickUI.teachDisplayUI(teachUI.myState);
                 }
                 break;
         }
