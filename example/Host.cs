@@ -90,7 +90,7 @@ public static class Host
     static Vector3 centre(GameObject g)
     {
         GUIElement e = g.GetComponent<GUIElement>() ?? g.GetComponentInChildren<GUIElement>();
-        if (e == null || !onScreen(e.gameObject)) throw new UnknownName(g.name + " on screen");
+        if (e == null || !e.gameObject.activeInHierarchy || !onScreen(e.gameObject)) throw new UnknownName(g.name + " on screen");
         Rect r = e.GetScreenRect();
         return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
     }
@@ -147,6 +147,9 @@ public static class Host
         Console.WriteLine("texts: " + string.Join(", ", texts));
         Console.WriteLine("coins " + FileData.coinCount + "  stars " + FileData.starCount + "  level " + GameData.bigMapIndex + "-" + GameData.smallMapIndex
             + "  bike " + GameData.motorIndex);
+        Audio audio = UnityEngine.Object.FindObjectOfType<Audio>();
+        Console.WriteLine("settings: music " + FileData.music + "  sound " + FileData.sounds + "  tilt " + FileData.isUseGravity + "  music playing "
+            + (audio != null && audio.audioSource[(int)Audio.STATE_AUDIO_NAME.GUI_BACKGROUND].isPlaying));
         if (Application.loadedLevel == 1)
             Console.WriteLine("run: retries " + GamingStorageData.retryCount + "  checkpoint " + GamingStorageData.checkPointMaxIndex
                 + "  boost " + GamingStorageData.flamePushTime.ToString("0.0", CultureInfo.InvariantCulture)

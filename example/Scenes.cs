@@ -62,7 +62,7 @@ public static class Scenes
             "GarageClickUI.leveUpPic4", "GarageClickUI.leveUpPic5", "GarageClickUI.leveUpPic6", "GarageClickUI.leveUpPic7", "costText",
             "levelText0", "levelText1", "levelText2", "levelText3");
         hold("SettingClickUI.right", "backButtonPic", "gravityButtonPic", "handleButtonPic", "soundButtonPic", "musicButtonPic", "peoplePic", "signObj",
-            "gravityPic", "buttonClickPic", "gravityText", "handleText", "bounds", "peopleObj");
+            "gravityPic", "buttonClickPic", "gravityText", "handleText", "bounds");
         hold("SettingClickUI.peopleObj", "creditBackPic");
         hold("LimitUI.right", "exitPic", "okPic", "timeLeftTime", "starLight");
         hold("BoundsUI.background", "exitPic", "okPic", "loginThisDay", "loginTips1", "loginTips2", "loginDayPic0", "loginDayPic1", "loginDayPic2",

@@ -260,7 +260,6 @@ public class LimitUI:BaseUILogic
 				break;
 			case 121:
 				getLimit();
-				isLimitUi=false;
 				break;
 		}
 	}

@@ -1,0 +1,225 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 11-20: each reached from scene 0 through scene 2 to the race, as a player does.
+public class RaceJobTests : Play
+{
+    static Controler hub() { return one<Controler>(); }
+    static Vector3 bike() { return hub().ct_motor.myMotor.motorRigidbody.transform.position; }
+
+    [Fact]
+    public void Job11_drive_hudShowsLevelLivesClock_keysAndButtonsMoveTheBike()
+    {
+        race(2);
+        Assert.Equal("Level : 3", text("GamingDisplayUI.levelCount"));
+        Assert.Equal("3", text("GamingDisplayUI.retryCount"));
+        run("hold UpArrow", "wait 1", "up UpArrow");
+        float z = bike().z;
+        Assert.True(z > 1, "accelerated to z " + z);
+        Assert.InRange(hub().ct_motor.myMotor.motorRigidbody.velocity.z, 7.5f, 9f);
+        run("press acc", "wait 0.5");
+        Assert.True(hub().ct_motor.isAccrate);
+        run("release", "hold DownArrow", "wait 3");
+        Assert.Equal(0f, hub().ct_motor.myMotor.motorRigidbody.velocity.z, 3);
+        Assert.Matches("^00:0[4-6]$", text("GamingDisplayUI.spendAllTime"));
+        Assert.True(hub().gamingDisplayUI.biker.transform.position.x > 0.3812499f);
+    }
+
+    [Fact]
+    public void Job12_checkpointAndCoin_marksRespawnPointAndCoinSnapshot()
+    {
+        race();
+        GamingDisplayUI hud = hub().gamingDisplayUI;
+        run("contact bike coin0");
+        Assert.True(GamingStorageData.pickUpCoin[0]);
+        Assert.False(hud.coin[0].activeSelf);
+        run("contact bike checkPoint0");
+        Assert.Equal(0, GamingStorageData.checkPointMaxIndex);
+        Assert.Equal(100f, GamingStorageData.checkPointStartPosition.z);
+        Assert.Equal(new[] { true, false, false }, GamingStorageData.checkPointPickUpCoin.ToArray());
+        Assert.True(hud.reachPointTips.gameObject.activeSelf);
+        Assert.Same(hud.checkPointIsReachSign[1], hud.checkPoint[1].renderer.sharedMaterial);
+        Assert.Same(hud.checkPointIsReachSign[0], hud.checkPoint[2].renderer.sharedMaterial);
+        run("contact bike checkPoint0");
+        Assert.Equal(0, GamingStorageData.checkPointMaxIndex);
+    }
+
+    [Fact]
+    public void Job13_airtime_showsSoarTimeAndFillsBoost_boostButtonBurnsIt()
+    {
+        race();
+        run("part frontWheel ground", "part backWheel ground", "wait 2.5");
+        Assert.StartsWith("Soar time:2.", text("GamingDisplayUI.inAirTime"));
+        float boost = GamingStorageData.flamePushTime;
+        Assert.InRange(boost, 1.1f, 1.4f);
+        run("contact backWheel ground");
+        Assert.Single(GamingStorageData.inAirTimeOnce);
+        run("tap flamepush");
+        Assert.True(GamingStorageData.isFlamePushing);
+        Assert.True(hub().gamingDisplayUI.shakeBackground.activeSelf);
+        run("wait 2");
+        Assert.Equal(0f, GamingStorageData.flamePushTime);
+        Assert.False(GamingStorageData.isFlamePushing);
+    }
+
+    [Fact]
+    public void Job14_finish_savesMarksStarsCoinsUnlocksAndReturnsToLevelSelect()
+    {
+        race(0, "bounds float 0.08");
+        run("contact bike coin0", "contact bike coin2", "contact bike end");
+        Assert.True(GameData.isOver);
+        Assert.Equal("7", saved("smallMapSituation0_0"));
+        Assert.Equal("3", saved("starCount"));
+        Assert.Equal("2160", saved("coinCount"));
+        Assert.Equal("0", saved("smallMapLessCount0_0"));
+        Assert.Equal("63", saved("smallMapPass0"));
+        Assert.True(shown("LoadingUI.missionText0"));
+        Assert.Equal("Finish within 60 seconds", text("LoadingUI.missionText1"));
+        run("wait 4");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.True(one<ChooseLevelDisplay>().isDisplay);
+        Assert.True(shown("smalllevel_0_5"));
+    }
+
+    [Fact]
+    public void Job15_crash_freeRetriesRestartAtCheckpoint_thenDieScreenPricesContinue()
+    {
+        race(0, "coinCount int 700");
+        run("contact bike checkPoint0", "contact bike bomb");
+        Assert.True(GameData.isFail);
+        Assert.Equal(1, GamingStorageData.retryCount);
+        run("wait 3.5");
+        Assert.False(GameData.isFail);
+        Assert.Equal(100f, bike().z, 1);
+        for (int i = 0; i < 2; i++) run("contact bike bomb", "wait 0.1", "part bike bomb", "wait 3.5");
+        Assert.Equal(3, GamingStorageData.retryCount);
+        Assert.True(shown("DieClickUI.continueButtonPic"));
+        Assert.Equal("500", text("DieClickUI.continueCost"));
+        run("tap DieClickUI.continueButtonPic", "wait 1");
+        Assert.Equal("200", saved("coinCount"));
+        Assert.False(GameData.isFail);
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void Job16_pause_resumeAndSettingsAndBackToPause()
+    {
+        race();
+        run("key Escape", "wait 0.1");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(hub().ct_pause.isPause);
+        Assert.True(shown("PauseClickUI.resumeButtonPic"));
+        Assert.False(shown("acc"));
+        run("tap PauseClickUI.settingButtonPic");
+        Assert.True(shown("SettingClickUI.backButtonPic"));
+        run("tap SettingClickUI.soundButtonPic");
+        Assert.Equal("0", saved("sound"));
+        run("tap SettingClickUI.backButtonPic");
+        Assert.True(shown("PauseClickUI.resumeButtonPic"));
+        run("tap PauseClickUI.resumeButtonPic", "wait 0.1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(hub().ct_pause.isPause);
+        Assert.True(shown("acc"));
+    }
+
+    [Fact]
+    public void Job16_pause_menuLeavesForLevelSelect()
+    {
+        race();
+        run("tap reset", "wait 0.1", "tap PauseClickUI.menuButtonPic", "wait 1");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(one<ChooseLevelDisplay>().isDisplay);
+    }
+
+    [Fact]
+    public void Job17_help_freezesTheGameUntilClosed()
+    {
+        race();
+        run("tap help");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(hub().gamingClickUI.isTeach);
+        Assert.True(shown("HelpUI.stop"));
+        run("key Escape", "wait 0.1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(hub().gamingClickUI.isTeach);
+    }
+
+    [Fact]
+    public void Job18_tutorial_chooseModeThenAccelerateStepFreezesUntilUsed()
+    {
+        start();
+        run("wait 4");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(TeachUI.STATE.chooseMode, hub().teachUI.myState);
+        Assert.Equal(0f, Time.timeScale);
+        run("tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5");
+        Assert.Equal("0", saved("isUseGravity"));
+        Assert.Equal(TeachUI.STATE.Acc, hub().teachUI.myState);
+        Assert.Equal(0f, Time.timeScale);
+        run("press acc", "wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(hub().ct_motor.isAccrate);
+        run("release", "wait 3");
+        Assert.Equal(TeachUI.STATE.Brake, hub().teachUI.myState);
+    }
+
+    [Fact]
+    public void Job18_tutorial_skipFromPauseEndsItAtTheMenu()
+    {
+        start();
+        run("wait 4", "tap TeachUI.modeGravityPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 0.5");
+        Assert.Equal(TeachUI.STATE.AccToBrake, hub().teachUI.myState);
+        run("tap GamingClickUI.skipPic");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(shown("PauseClickUI.skipYesButtonPic"));
+        run("tap PauseClickUI.skipYesButtonPic", "wait 1");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(MainUI.STATE.main, one<MainUI>().state);
+    }
+
+    [Fact]
+    public void Job19_video_rewardsOnlyWhenAdSdkReportsIt()
+    {
+        menu("coinCount int 10");
+        run("tap CommonClickUI.videoPic");
+        Assert.Contains("ShowVideoAd: 14", log.ToString());
+        Assert.Equal(10, FileData.coinCount);
+        AdVedioCallBack.Instance.handleResult("0");
+        Assert.Equal(10, FileData.coinCount);
+        AdVedioCallBack.Instance.handleResult("1");
+        Assert.Equal("1010", saved("coinCount"));
+        Assert.Equal("1010", text("CommonClickUI.coinText"));
+        AdVedioCallBack.Instance.handleResult("1");
+        Assert.Equal(1010, FileData.coinCount);
+    }
+
+    [Fact]
+    public void Job19_adsAtTheirPoints()
+    {
+        race();
+        string all = log.ToString();
+        foreach (string ad in new[] { "ShowFullScreenAd: 10", "ShowFullScreenAd: 20", "ShowBanner: 7", "CloseBanner", "ShowFullScreenAd: 22", "ShowFullScreenAd: 23" })
+            Assert.Contains(ad, all);
+        run("tap reset", "wait 0.1");
+        Assert.Contains("ShowFullScreenAd: 11", log.ToString());
+    }
+
+    [Fact]
+    public void Job20_levelLook_fogPerLevelFansTurnSmallScreenRelaysButtons()
+    {
+        menu("smallMapPass0 int 255");
+        run("screen 640 480");
+        toRace(7);
+        Assert.True(RenderSettings.fog);
+        Assert.Equal(102f, RenderSettings.fogStartDistance);
+        MainFanRotate fan = one<MainFanRotate>();
+        Quaternion before = fan.transform.rotation;
+        run("wait 0.5");
+        Assert.NotEqual(before, fan.transform.rotation);
+        PlayGameUIPosition layout = one<PlayGameUIPosition>();
+        Assert.Equal(95f, layout.pitchDistance, 3);
+        Assert.Equal(layout.acc.transform.position.x - 123.2f * 0.8f / 640, layout.brake.transform.position.x, 4);
+    }
+}
