@@ -3,13 +3,15 @@ using UnityEngine;
 
 // The end pose of the panels' clips, which the engine stand-in does not sample (its clips have no curves):
 // a "...Appear" clip (Right, Up, Down, Gray; a plain "Appear" plays in place) brings its object to its laid-out
-// place, a "...Disappear" clip leaves it off screen. Both through Animation and through PauseButtonAnimation.
+// place, a "...Disappear" clip ends with it off screen (and switched off).
+// Both through Animation and through PauseButtonAnimation.
 // Objects named in offScreen are saved off screen (the store's panels, which slide in).
 public class Clips : MonoBehaviour
 {
     public static HashSet<string> offScreen = new HashSet<string>();
     static readonly Vector3 OFF = new Vector3(-2, 1, 0);
     Dictionary<Transform, Vector3> place = new Dictionary<Transform, Vector3>();
+    HashSet<GameObject> leaving = new HashSet<GameObject>();
 
     void LateUpdate()
     {
@@ -21,18 +23,26 @@ public class Clips : MonoBehaviour
                 place[t] = t.localPosition;
                 if (offScreen.Contains(g.name)) t.localPosition = place[t] + OFF;
             }
-            if (!g.activeInHierarchy) continue;
             string clip = playing(g);
-            if (clip == null) continue;
-            if (clip.EndsWith("Disappear")) t.localPosition = place[t] + OFF;
-            else if (clip.EndsWith("Appear") && clip != "Appear") t.localPosition = place[t];
+            bool seen = g.activeInHierarchy, leaves = clip != null && clip.EndsWith("Disappear");
+            if (leaves && seen) { leaving.Add(g); continue; }
+            // once over (or unseen anyway) it is off screen, and switched off, as nothing of it can be seen or touched
+            if (leaves || (clip == null || !seen) && leaving.Remove(g))
+            {
+                t.localPosition = place[t] + OFF;
+                if (seen) g.SetActive(false);
+                continue;
+            }
+            if (!seen || clip == null) continue;
+            leaving.Remove(g);
+            if (clip.EndsWith("Appear") && clip != "Appear") t.localPosition = place[t];
         }
     }
 
     static string playing(GameObject g)
     {
         PauseButtonAnimation p = g.GetComponent<PauseButtonAnimation>();
-        if (p != null && p.isPlayAnimation(p.playingName)) return p.playingName;
+        if (p != null && p.playingName != null && p.isPlayAnimation(p.playingName)) return p.playingName;
         Animation a = g.GetComponent<Animation>();
         if (a != null) foreach (AnimationState s in a) if (s.enabled) return s.name;
         return null;
