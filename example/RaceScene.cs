@@ -68,7 +68,9 @@ public static class RaceScene
             body("checkPoint0", scene.transform, new Vector3(0, 0, 100), true).AddComponent<CheckPoint>();
             body("coin0", scene.transform, new Vector3(0, 1, 60), true).AddComponent<Coin>();
             body("coin1", scene.transform, new Vector3(0, 1, 140), true).AddComponent<Coin>();
-            body("fan", scene.transform, new Vector3(0, 0, 180), true).AddComponent<Fan>();
+            GameObject fan = body("fan", scene.transform, new Vector3(0, 0, 180), true);
+            fan.AddComponent<Fan>();
+            Filler.add<MainFanRotate>("fanBlade", fan.transform);
             GameObject bomb = body("bomb", scene.transform, new Vector3(0, 0, 220), false);
             bomb.AddComponent<MeshRenderer>();
             bomb.AddComponent<Bomb>();

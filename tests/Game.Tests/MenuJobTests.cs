@@ -128,7 +128,7 @@ public class MenuJobTests : Play
         Assert.Equal("500", saved("coinCount"));
         Assert.Equal("1", saved("motorProperty3_0"));
         Assert.Equal("1", saved("motorProperty3_1"));
-        run("tap GarageClickUI.upgragePic", "tap GarageClickUI.ok_nextPic");
+        run("tap GarageClickUI.ok_nextPic");
         Assert.Equal(0, one<GarageClickUI>().state);
         run("tap GarageClickUI.ok_nextPic");
         Assert.Equal(MainUI.STATE.main, one<MainUI>().state);

@@ -199,7 +199,7 @@ public class MenuRuleTests : Play
         AdPayCallback.Instance.handleResult("0,5,failed");
         AdPayCallback.Instance.handleResult("");
         Assert.Equal(50, FileData.coinCount);
-        Assert.Null(saved("coinCount"));
+        Assert.Equal("50", saved("coinCount"));
         run("key Escape");
         Assert.False(one<MainUI>().commonClickUI.isPurchase);
         Assert.Equal(MainUI.STATE.main, one<MainUI>().state);
