@@ -13,6 +13,9 @@ public class Clips : MonoBehaviour
     Dictionary<Transform, Vector3> place = new Dictionary<Transform, Vector3>();
     HashSet<GameObject> leaving = new HashSet<GameObject>();
 
+    // the places the scene was built with, before any Start moves a panel for its appear clip
+    void Awake() { LateUpdate(); }
+
     void LateUpdate()
     {
         foreach (GameObject g in new List<GameObject>(Engine.objects))
