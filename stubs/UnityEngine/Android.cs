@@ -11,14 +11,9 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         void log(string method, object[] args) { Debug.Log(className + "." + method + "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0], a => a == null ? "null" : a.ToString())) + ")"); }
         static T answer<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
-        public void Call(string methodName, params object[] args) { log(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { log(methodName, args); return answer<T>(className + "." + methodName + "()"); }
         public void CallStatic(string methodName, params object[] args) { log(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { log(methodName, args); return answer<T>(className + "." + methodName + "()"); }
-        public T Get<T>(string fieldName) { return answer<T>(className + "." + fieldName); }
         public T GetStatic<T>(string fieldName) { return answer<T>(className + "." + fieldName); }
-        public void Set<T>(string fieldName, T value) { }
-        public void SetStatic<T>(string fieldName, T value) { }
         public void Dispose() { }
         public override string ToString() { return className; }
     }
@@ -26,5 +21,4 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className) { }
     }
-    public delegate void AndroidJavaRunnable();
 }

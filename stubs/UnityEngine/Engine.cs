@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): the host API (not Unity API) that builds scenes and runs
-// frames, plus the life cycle, Instantiate, Destroy, Invoke and coroutines behind the Unity classes.
+// frames, plus the life cycle, Instantiate, Destroy and Invoke behind the Unity classes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,11 +14,9 @@ namespace UnityEngine
         public static List<GameObject> objects = new List<GameObject>();
         static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        internal class Invocation { public MonoBehaviour target; public string method; public float due, rate; }
+        internal class Invocation { public MonoBehaviour target; public string method; public float due; }
         internal static List<Invocation> invokes = new List<Invocation>();
-        internal static List<Coroutine> coroutines = new List<Coroutine>();
         static List<Object> pendingDestroy = new List<Object>();
-        static List<KeyValuePair<float, Object>> timedDestroy = new List<KeyValuePair<float, Object>>();
         static bool inFrame;
         static int deferAwake, buildingAsset, pendingLevel = -1;
         static double fixedTime;
@@ -39,13 +37,13 @@ namespace UnityEngine
         public static void reset()
         {
             foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.comps) c.destroyed = true; }
-            objects.Clear(); scenes.Clear(); resources.Clear(); invokes.Clear(); coroutines.Clear();
-            pendingDestroy.Clear(); timedDestroy.Clear();
+            objects.Clear(); scenes.Clear(); resources.Clear(); invokes.Clear();
+            pendingDestroy.Clear();
             inFrame = false; deferAwake = buildingAsset = 0; pendingLevel = -1; fixedTime = 0;
             Time.reset(); Input.reset(); PlayerPrefs.reset(); Application.reset(); Screen.reset(); Physics.reset();
         }
 
-        // one frame: Start, FixedUpdate steps (with rigidbody moves), Update, Invokes, coroutines,
+        // one frame: Start, FixedUpdate steps (with rigidbody moves), Update, Invokes,
         // animations, LateUpdate, then end-of-frame destroys and a pending LoadLevel
         public static void frame(float seconds)
         {
@@ -73,12 +71,9 @@ namespace UnityEngine
                 }
                 foreach (MonoBehaviour m in behaviours()) if (ensureStarted(m)) call(m, "Update");
                 runInvokes();
-                runCoroutines();
                 foreach (GameObject g in objects.ToArray())
                     if (g.activeInHierarchy) foreach (Animation a in g.GetComponents<Animation>()) if (a.enabled) a.advance(Time.deltaTime);
                 foreach (MonoBehaviour m in behaviours()) if (ensureStarted(m)) call(m, "LateUpdate");
-                foreach (KeyValuePair<float, Object> d in timedDestroy.ToArray())
-                    if (d.Key <= Time.time + 1e-5f) { timedDestroy.Remove(d); pendingDestroy.Add(d.Value); }
                 foreach (Object o in pendingDestroy.ToArray()) destroyNow(o);
                 pendingDestroy.Clear();
             }
@@ -113,18 +108,13 @@ namespace UnityEngine
         static bool ensureStarted(MonoBehaviour m)
         {
             if (!m.live || m.destroyed) return false;
-            if (!m.started)
-            {
-                m.started = true;
-                IEnumerator r = call(m, "Start") as IEnumerator;
-                if (r != null) startCoroutine(m, r, "Start");
-            }
+            if (!m.started) { m.started = true; call(m, "Start"); }
             return m.live && !m.destroyed;
         }
 
         internal static void register(GameObject g) { if (buildingAsset > 0) g.isAsset = true; else objects.Add(g); }
 
-        // Awake when a behaviour first finds its object active; OnEnable/OnDisable when it goes live or not
+        // Awake when a behaviour first finds its object active; live (updated) while active and enabled
         internal static void refresh(GameObject g, bool subtree)
         {
             if (g.isAsset || g.destroyed || deferAwake > 0) return;
@@ -133,8 +123,7 @@ namespace UnityEngine
                 MonoBehaviour m = c as MonoBehaviour;
                 if (m == null || m.destroyed) continue;
                 if (!m.awoken && g.activeInHierarchy) { m.awoken = true; call(m, "Awake"); }
-                bool live = m.awoken && g.activeInHierarchy && m.enabled && !m.destroyed;
-                if (live != m.live) { m.live = live; call(m, live ? "OnEnable" : "OnDisable"); }
+                m.live = m.awoken && g.activeInHierarchy && m.enabled && !m.destroyed;
             }
             if (subtree) foreach (Transform t in g.transform.children.ToArray()) refresh(t.go, true);
         }
@@ -180,54 +169,14 @@ namespace UnityEngine
             {
                 if (!invokes.Contains(i)) continue;
                 if (i.target.destroyed) { invokes.Remove(i); continue; }
-                if (i.rate < 0) invokes.Remove(i); else i.due = Math.Max(i.due + i.rate, Time.time + 1e-4f);
+                invokes.Remove(i);
                 call(i.target, i.method);
             }
         }
 
-        internal static Coroutine startCoroutine(MonoBehaviour m, IEnumerator routine, string name)
+        internal static void destroyLater(Object o)
         {
-            Coroutine c = new Coroutine { owner = m, methodName = name };
-            if (routine == null) { c.done = true; return c; }
-            c.stack.Push(routine);
-            step(c);
-            if (!c.done) coroutines.Add(c);
-            return c;
-        }
-        static void step(Coroutine c)
-        {
-            c.lastFrame = Time.frameCount;
-            c.waitUntil = 0; c.waitFor = null;
-            while (c.stack.Count > 0 && !c.done)
-            {
-                IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext()) { c.stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
-                if (y is WaitForSeconds) c.waitUntil = Time.time + ((WaitForSeconds)y).seconds;
-                if (y is Coroutine) c.waitFor = (Coroutine)y;
-                return;
-            }
-            c.done = true;
-        }
-        // coroutines stop when their object is deactivated or destroyed (as in Unity); a disabled behaviour keeps them
-        static void runCoroutines()
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (!c.done && (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy)) c.done = true;
-                if (c.done || c.lastFrame == Time.frameCount) continue;
-                if (c.waitFor != null && !c.waitFor.done) continue;
-                if (c.waitUntil > Time.time + 1e-5f) continue;
-                step(c);
-            }
-            coroutines.RemoveAll(c => c.done);
-        }
-
-        internal static void destroyLater(Object o, float t)
-        {
-            if (t > 0) timedDestroy.Add(new KeyValuePair<float, Object>(Time.time + t, o));
-            else if (inFrame) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
+            if (inFrame) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
             else destroyNow(o);
         }
         internal static void destroyNow(Object o)
@@ -249,14 +198,7 @@ namespace UnityEngine
         }
         static void kill(Component c)
         {
-            MonoBehaviour m = c as MonoBehaviour;
-            if (m != null)
-            {
-                if (m.live) { m.live = false; call(m, "OnDisable"); }
-                if (m.awoken) call(m, "OnDestroy");
-                invokes.RemoveAll(i => i.target == (object)m);
-                foreach (Coroutine co in coroutines) if (co.owner == (object)m) co.done = true;
-            }
+            invokes.RemoveAll(i => i.target == (object)c);
             c.destroyed = true;
         }
 
@@ -271,14 +213,12 @@ namespace UnityEngine
             deferAwake++;
             try { build(); } finally { deferAwake--; }
             foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) refresh(g, true);
-            foreach (MonoBehaviour m in behaviours()) if (m.live) call(m, "OnLevelWasLoaded", level);
         }
 
         // clones the object tree; fields that pointed inside the original point at the clone
-        internal static Object instantiate(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object instantiate(Object original)
         {
-            GameObject src = original as GameObject ?? (original is Component ? ((Component)original).go : null);
-            if (src == null) { Object copy = original.shallowCopy(); copy.name = original.name + "(Clone)"; return copy; }
+            GameObject src = original as GameObject ?? ((Component)original).go;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject root;
             deferAwake++;
@@ -286,8 +226,8 @@ namespace UnityEngine
             {
                 root = cloneTree(src, null, map);
                 root.name = src.name + "(Clone)";
-                root.transform.localPosition = position ?? src.transform.position;
-                root.transform.localRotation = rotation ?? src.transform.rotation;
+                root.transform.localPosition = src.transform.position;
+                root.transform.localRotation = src.transform.rotation;
                 foreach (KeyValuePair<Object, Object> p in map)
                     if (p.Key is Component && !(p.Key is Transform)) copyFields((Component)p.Key, (Component)p.Value, map);
             }
@@ -298,7 +238,7 @@ namespace UnityEngine
         static GameObject cloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
             GameObject g = new GameObject(src.name);
-            g.activeField = src.activeField; g.layer = src.layer; g.tag = src.tag;
+            g.activeField = src.activeField; g.layer = src.layer;
             Transform t = g.transform, st = src.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
             if (parent != null) { t.parentT = parent; parent.children.Add(t); }
@@ -312,7 +252,7 @@ namespace UnityEngine
             foreach (Transform child in st.children) cloneTree(child.go, t, map);
             return g;
         }
-        // copies what Unity serializes: engine fields, and the game's public or [SerializeField] fields
+        // copies what Unity serializes: engine fields, and the game's public fields
         static void copyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             for (Type t = src.GetType(); t != typeof(Component); t = t.BaseType)
@@ -321,7 +261,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute), false) || !serializable(f.FieldType)) continue;
-                    if (!engine && (f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null))) continue;
+                    if (!engine && (f.IsInitOnly || !f.IsPublic)) continue;
                     f.SetValue(dst, copyValue(f.GetValue(src), map));
                 }
             }

@@ -11,7 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal bool activeField = true, isAsset, keepOnLoad;
         [NonSerialized] Transform tr;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -32,17 +31,12 @@ namespace UnityEngine
         public void SetActive(bool value) { activeField = value; Engine.refresh(this, true); }
         public void SetActiveRecursively(bool state) { setAll(tr, state); Engine.refresh(this, true); }
         static void setAll(Transform t, bool state) { t.go.activeField = state; foreach (Transform c in t.children) setAll(c, state); }
-        public bool CompareTag(string t) { return tag == t; }
 
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
@@ -58,7 +52,6 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type type) { foreach (Component c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
-        public Component GetComponent(string type) { foreach (Component c in comps) if (c.GetType().Name == type && !c.destroyed) return c; return null; }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component[] GetComponents(Type type) { return comps.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
         public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
@@ -77,35 +70,11 @@ namespace UnityEngine
             foreach (Transform child in t.children) collect(child, includeInactive, found);
         }
 
-        public void SendMessage(string methodName) { foreach (Component c in comps.ToArray()) if (c is MonoBehaviour) Engine.call((MonoBehaviour)c, methodName); }
         public void SendMessage(string methodName, object value) { foreach (Component c in comps.ToArray()) if (c is MonoBehaviour) Engine.call((MonoBehaviour)c, methodName, value); }
-        public void BroadcastMessage(string methodName)
-        {
-            foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) Engine.call(m, methodName);
-        }
 
-        // Unity's Find: active objects only; "a/b" is a path from a root object
-        public static GameObject Find(string name)
-        {
-            int slash = name.IndexOf('/');
-            foreach (GameObject g in Engine.objects.ToArray())
-            {
-                if (!g.activeInHierarchy) continue;
-                if (slash < 0 && g.name == name) return g;
-                if (slash >= 0 && g.transform.parent == null && g.name == name.Substring(0, slash))
-                {
-                    Transform t = g.transform.Find(name.Substring(slash + 1));
-                    if (t != null && t.go.activeInHierarchy) return t.go;
-                }
-            }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) { return Engine.objects.Find(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+        // Unity's Find: active objects only
+        public static GameObject Find(string name) { return Engine.objects.Find(g => g.name == name && g.activeInHierarchy); }
     }
-
-    public enum Space { World, Self }
 
     // World position = parent position + parent rotation * (parent scale × localPosition); rotation = parent rotation * localRotation.
     public class Transform : Component, IEnumerable
@@ -128,52 +97,26 @@ namespace UnityEngine
         }
         public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         // setting the parent keeps the world position, rotation and (axis-wise) scale, as Unity does
         public Transform parent
         {
             get { return parentT; }
-            set { SetParent(value, true); }
-        }
-        public void SetParent(Transform p) { SetParent(p, true); }
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
-            Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
-            if (parentT != null) parentT.children.Remove(this);
-            parentT = p;
-            if (p != null) p.children.Add(this);
-            if (worldPositionStays)
+            set
             {
+                Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
+                if (parentT != null) parentT.children.Remove(this);
+                parentT = value;
+                if (value != null) value.children.Add(this);
                 position = pos; rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                Vector3 ps = value == null ? Vector3.one : value.lossyScale;
                 localScale = new Vector3(div(scale.x, ps.x), div(scale.y, ps.y), div(scale.z, ps.z));
+                Engine.refresh(go, true);
             }
-            Engine.refresh(go, true);
         }
         static float div(float a, float b) { return b == 0 ? 0 : a / b; }   // a zero scale gives 0, not NaN
         public Transform root { get { return parentT == null ? this : parentT.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-        // direct children by name (inactive too); "a/b" walks down
-        public Transform Find(string name)
-        {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform c in t.children) if (c.go.name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
-        }
-        public Transform FindChild(string name) { return Find(name); }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -181,27 +124,7 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(div(v.x, s.x), div(v.y, s.y), div(v.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulerAngles);
-            else rotation = Quaternion.Euler(eulerAngles) * rotation;
-        }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
-        public void LookAt(Transform target) { LookAt(target.position); }
+        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
     }
 }

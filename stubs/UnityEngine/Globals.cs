@@ -14,31 +14,25 @@ namespace UnityEngine
         public static float time { get; private set; }
         // inside FixedUpdate deltaTime is the fixed step, as in Unity
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; }
+        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale { get; set; }
-        public static int frameCount { get; private set; }
         static Time() { reset(); }
-        internal static void reset() { time = frameDelta = unscaledDeltaTime = realtimeSinceStartup = 0; fixedDeltaTime = 0.02f; timeScale = 1; frameCount = 0; }
+        internal static void reset() { time = frameDelta = realtimeSinceStartup = 0; timeScale = 1; }
         internal static void beginFrame(float seconds)
         {
-            frameCount++;
-            unscaledDeltaTime = seconds;
             frameDelta = seconds * timeScale;
             time += frameDelta;
             realtimeSinceStartup += seconds;
         }
     }
 
+    // the keys the game reads (Unity's values)
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Escape = 27, Space = 32, E = 101, R = 114,
         UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+        F2 = 283, Mouse0 = 323
     }
 
     // Down/Up are the edges since the previous frame, worked out at the start of each Engine.frame
@@ -65,22 +59,17 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
-        public static int touchCount { get { return 0; } }
     }
 
     public sealed class Screen
     {
         public static int width { get; set; }   // host sets it
         public static int height { get; set; }  // host sets it
-        public static int sleepTimeout { get; set; }
         static Screen() { reset(); }
         internal static void reset() { width = 800; height = 480; }
     }
-    public sealed class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { WindowsPlayer = 2, Android = 11 }
 
     public sealed class Application
     {
@@ -88,21 +77,15 @@ namespace UnityEngine
         public static bool hasQuit;   // host reads it: set by Quit()
         public static int loadedLevel { get { return loadedLevelValue; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; }
         public static void LoadLevel(int index) { Engine.loadLevel(index); }
         public static void Quit() { hasQuit = true; }
-        public static void OpenURL(string url) { Debug.Log("OpenURL(" + url + ")"); }
         internal static void reset() { loadedLevelValue = 0; hasQuit = false; }
     }
-
-    public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
 
     public sealed class Resources
     {
         public static Object Load(string path) { return Engine.resource(path); }
-        public static Object Load(string path, Type systemTypeInstance) { Object o = Engine.resource(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        public static void UnloadUnusedAssets() { }
     }
 
     // kept in memory; the first use reads the file at $PLAYERPREFS_FILE (default playerprefs.txt),
@@ -136,15 +119,10 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { all[key] = value; }
         public static void SetFloat(string key, float value) { all[key] = value; }
         public static void SetString(string key, string value) { all[key] = value; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return all.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static float GetFloat(string key, float defaultValue) { object v; return all.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return all.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return all.ContainsKey(key); }
-        public static void DeleteKey(string key) { all.Remove(key); }
-        public static void DeleteAll() { all.Clear(); }
         public static void Save()
         {
             List<string> lines = new List<string>();
@@ -161,39 +139,29 @@ namespace UnityEngine
     public sealed class Debug
     {
         public static void Log(object message) { Console.Out.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + message); }
-        public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
     }
 
     public struct LayerMask
     {
-        public int value;
         static readonly string[] names = { "Default", "motor", "biker", "moveObj" };
         static readonly int[] layers = { 0, 8, 9, 10 };
         public static int NameToLayer(string layerName) { int i = Array.IndexOf(names, layerName); return i < 0 ? -1 : layers[i]; }
-        public static string LayerToName(int layer) { int i = Array.IndexOf(layers, layer); return i < 0 ? "" : names[i]; }
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
     }
 
     // no collision detection here: contacts come from Engine.contact; the table is only kept
     public sealed class Physics
     {
         static HashSet<int> ignored = new HashSet<int>();
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
             int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
             if (ignore) ignored.Add(key); else ignored.Remove(key);
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2)); }
         internal static void reset() { ignored.Clear(); }
     }
 
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+    public enum FogMode { Linear = 1 }
 
     public sealed class RenderSettings
     {
@@ -204,6 +172,5 @@ namespace UnityEngine
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; }
         public static Color ambientLight { get; set; }
-        public static Material skybox { get; set; }
     }
 }
