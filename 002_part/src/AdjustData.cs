@@ -69,12 +69,11 @@ public class AdjustData {
     public static int limitDay = 3;
 
     /// <summary>
-    /// Garage: coins for each motor (the first three are owned from the start), for one upgrade
-    /// level, and per second the shown motor turns while not dragged.
+    /// Garage: coins for each motor (the first three are owned from the start) and for one upgrade
+    /// level.
     /// </summary>
     public static int[] motorPrice = { 0, 0, 0, 30000, 60000 };
     public static int motorLevelUpCost = 1000;
-    public static float garageRotateSpeed = 30;
     /// <summary>
     /// Coins for a finished video ad.
     /// </summary>

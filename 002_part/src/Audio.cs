@@ -80,14 +80,10 @@ public class Audio : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The crash: the engine falls silent and the crash sound plays.
+	/// The crash sound.
 	/// </summary>
 	public void fail()
 	{
-		for(int i = 0;i < AdjustData.MOTOR_ALL_NUMBER;i++)
-		{
-			stopSound(STATE_AUDIO_NAME.MOTOR_BOOM_0 + i);
-		}
 		playSound(STATE_AUDIO_NAME.UI_FAIL);
 	}
 	

@@ -7,7 +7,7 @@ public class BillManager
 {
 	public static BillManager instance = new BillManager();
 	
-	//the coin bar last used to buy or to watch a video, refreshed when coins are added
+	//the coin bar whose video button asked for the video, refreshed when its reward is added
 	public CommonClickUI commonClickUI;
 	
 	/// <summary>
@@ -15,7 +15,6 @@ public class BillManager
 	/// </summary>
 	public void callBilling(int index, CommonClickUI commonClickUI)
 	{
-		this.commonClickUI = commonClickUI;
 		Adunion4Unity.Instance.Pay(index);
 		AdPayCallback.Instance.SetCallback(delegate(string result) {
 			FileData.coinCount += commonClickUI.storeUi.coinAdd[index];
@@ -31,9 +30,6 @@ public class BillManager
 	{
 		FileData.coinCount += AdjustData.videoRewardCoin;
 		FileData.saveCoin();
-		if(commonClickUI != null)
-		{
-			commonClickUI.display();
-		}
+		commonClickUI.display();
 	}
 }

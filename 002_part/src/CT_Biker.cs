@@ -25,9 +25,7 @@ public class CT_Biker : MonoBehaviour
     public void reset()
     {
         Destroy(myBiker.biker);
-        myBiker.isStart = false;
         myBiker.isOver = false;
-        myBiker.overStartFrame = 0;
     }
 
     void LateUpdate()

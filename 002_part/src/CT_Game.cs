@@ -95,7 +95,6 @@ public class CT_Game : MonoBehaviour
         controler.ct_biker.reset();
         ct_particle.reset();
         controler.followMotor.reset();
-        controler.ct_bikerAnimation.reset();
 
         controler.dieClickUI.reset();
         // The die screen shows its pieces one by one, so they are hidden the same way.
@@ -218,6 +217,14 @@ public class CT_Game : MonoBehaviour
     public float getRunTime()
     {
         return Time.time - GamingStorageData.startTime + GamingStorageData.retryCount * AdjustData.retryExtraTime;
+    }
+
+    /// <summary>
+    /// The bike touched a level object while the attempt still runs.
+    /// </summary>
+    public bool isMotorRacing(Collider other)
+    {
+        return other.gameObject.layer == LayerMask.NameToLayer("motor") && !GameData.isFail && !GameData.isOver;
     }
 
     public void reachCheckPoint(CheckPoint checkPoint)

@@ -22,17 +22,12 @@ public class CT_Mission : MonoBehaviour
     {
         missionDestribe[0] = "Finish the level";
         missionDestribe[1] = "Finish within " + getLimitTime() + " seconds";
-        missionDestribe[2] = "Crash no more than " + getLimitRetry() + " times";
+        missionDestribe[2] = "Crash no more than " + AdjustData.missionRetryCount + " times";
     }
 
     public int getLimitTime()
     {
         return AdjustData.missionTime + AdjustData.missionAddTime * GameData.smallMapIndex;
-    }
-
-    public int getLimitRetry()
-    {
-        return AdjustData.missionRetryCount;
     }
 
     /// <summary>
@@ -42,7 +37,7 @@ public class CT_Mission : MonoBehaviour
     {
         situation[0] = isFinish ? 1 : 0;
         situation[1] = time <= getLimitTime() ? 1 : 0;
-        situation[2] = retry <= getLimitRetry() ? 1 : 0;
+        situation[2] = retry <= AdjustData.missionRetryCount ? 1 : 0;
     }
 
     /// <summary>

@@ -25,14 +25,6 @@ public class CT_Particle : MonoBehaviour
     /// </summary>
     public bool isOverStart;
 
-    void Start()
-    {
-        foreach (BaseParticle particle in allParticle())
-        {
-            particle.ct_particle = this;
-        }
-    }
-
     void Update()
     {
         CT_Motor ct_motor = controler.ct_motor;
@@ -77,7 +69,8 @@ public class CT_Particle : MonoBehaviour
     /// </summary>
     public void reset()
     {
-        foreach (BaseParticle particle in allParticle())
+        foreach (BaseParticle particle in new BaseParticle[] { dirtParticle, flameParticle, gasParticle, splashParticle,
+            splashSmokeParticle, marshParticle, snowParticle, yuParticle })
         {
             particle.end();
         }
@@ -85,11 +78,5 @@ public class CT_Particle : MonoBehaviour
         overParticle.myParticleSystem.Stop();
         overParticle.spark.Stop();
         overParticle.gameObject.active = false;
-    }
-
-    public BaseParticle[] allParticle()
-    {
-        return new BaseParticle[] { dirtParticle, flameParticle, gasParticle, splashParticle, splashSmokeParticle,
-            marshParticle, snowParticle, yuParticle };
     }
 }

@@ -32,7 +32,6 @@ public class CT_Pause : MonoBehaviour
         Time.timeScale = 0;
         controler.gamingClickUI.pauseUnDisplayButton();
         controler.pauseDisplayUI.displayUI(false);
-        controler.myAudio.stopAllSound();
     }
 
     public void resume()
@@ -40,7 +39,6 @@ public class CT_Pause : MonoBehaviour
         controler.pauseDisplayUI.unDisplayUI(false);
         resumeState();
         controler.gamingClickUI.pauseDisplayButton();
-        controler.myAudio.resume();
     }
 
     /// <summary>
@@ -49,7 +47,6 @@ public class CT_Pause : MonoBehaviour
     public void resumeState()
     {
         isPause = false;
-        isInSetting = false;
         Time.timeScale = 1;
     }
 
@@ -59,7 +56,6 @@ public class CT_Pause : MonoBehaviour
         Time.timeScale = 0;
         controler.gamingClickUI.pauseUnDisplayButton();
         controler.pauseDisplayUI.skipObj.SetActiveRecursively(true);
-        controler.myAudio.stopAllSound();
     }
 
     public void skipResume()
@@ -67,6 +63,5 @@ public class CT_Pause : MonoBehaviour
         controler.pauseDisplayUI.skipObj.SetActiveRecursively(false);
         resumeState();
         controler.gamingClickUI.pauseDisplayButton();
-        controler.myAudio.resume();
     }
 }

@@ -11,13 +11,10 @@ public class CheckPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer != LayerMask.NameToLayer("motor"))
-            return;
-        if (GameData.isFail || GameData.isOver)
-            return;
         // Only a checkpoint further on than the last one counts.
-        if (index <= GamingStorageData.checkPointMaxIndex)
-            return;
-        ct_game.reachCheckPoint(this);
+        if (ct_game.isMotorRacing(other) && index > GamingStorageData.checkPointMaxIndex)
+        {
+            ct_game.reachCheckPoint(this);
+        }
     }
 }

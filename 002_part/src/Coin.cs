@@ -10,12 +10,9 @@ public class Coin : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer != LayerMask.NameToLayer("motor"))
-            return;
-        if (GameData.isFail || GameData.isOver)
-            return;
-        if (GamingStorageData.pickUpCoin[index])
-            return;
-        ct_game.pickUpCoin(this);
+        if (ct_game.isMotorRacing(other))
+        {
+            ct_game.pickUpCoin(this);
+        }
     }
 }

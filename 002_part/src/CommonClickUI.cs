@@ -36,13 +36,9 @@ public class CommonClickUI : BaseUILogic
 		storeUi.gameObject.active = storeUi.isDisplay;
 	}
 	
-	/// <summary>
-	/// The "+" button takes sign, the video button sign + 1.
-	/// </summary>
 	public void setSign(int sign)
 	{
 		addCoinButton.sign = sign;
-		videoButton.sign = sign + 1;
 	}
 	
 	public override void findTransform()
@@ -77,7 +73,7 @@ public class CommonClickUI : BaseUILogic
 		{
 			return;
 		}
-		if(obj.sign == videoButton.sign)
+		if(obj == videoButton)
 		{
 			if(Platform.isAdReadyToDisplay())
 			{

@@ -31,8 +31,8 @@ public class ConstData
     public const int LOADINGLEVEL = 3;
 
     //gray backdrop clips
-    public const string GRAY_APPEAR = "GrayAppear";
-    public const string GRAY_DISAPPEAR = "GrayDisappear";
+    public const string GRAY_APPEAR = Constants.ANIMATION_NAME.GRAY_APPEAR;
+    public const string GRAY_DISAPPEAR = Constants.ANIMATION_NAME.GRAY_DISAPPEAR;
 
     //banner position
     public const int BTN_CENTER_DOWN = 1;

@@ -32,7 +32,7 @@ public class ContactCheck : MonoBehaviour
         }
     }
 
-    public bool isGround(Collision collision)
+    public static bool isGround(Collision collision)
     {
         return collision.gameObject.layer != LayerMask.NameToLayer("motor")
             && collision.gameObject.layer != LayerMask.NameToLayer("biker");

@@ -10,15 +10,9 @@ public class DieTrigger : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        if (GameData.isFail || GameData.isOver)
+        if (ContactCheck.isGround(collision))
         {
-            return;
+            ct_biker.controler.ct_motor.motorBiker.breakUp();
         }
-        if (collision.gameObject.layer == LayerMask.NameToLayer("motor")
-            || collision.gameObject.layer == LayerMask.NameToLayer("biker"))
-        {
-            return;
-        }
-        ct_biker.controler.ct_motor.motorBiker.breakUp();
     }
 }

@@ -9,10 +9,9 @@ public class EndPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer != LayerMask.NameToLayer("motor"))
-            return;
-        if (GameData.isFail || GameData.isOver)
-            return;
-        ct_game.finish();
+        if (ct_game.isMotorRacing(other))
+        {
+            ct_game.finish();
+        }
     }
 }

@@ -12,7 +12,6 @@ public class GameScene : MonoBehaviour
     public List<CheckPoint> checkPointList = new List<CheckPoint>();
     public List<Coin> coinList = new List<Coin>();
     public List<Fan> fanList = new List<Fan>();
-    public List<Bomb> bombList = new List<Bomb>();
 
     /// <summary>
     /// Finds the level objects and tells them their index and the race they belong to.
@@ -38,10 +37,9 @@ public class GameScene : MonoBehaviour
         {
             fanList[i].ct_game = ct_game;
         }
-        bombList = new List<Bomb>(GetComponentsInChildren<Bomb>());
-        for (int i = 0; i < bombList.Count; i++)
+        foreach (Bomb bomb in GetComponentsInChildren<Bomb>())
         {
-            bombList[i].controler = ct_game.controler;
+            bomb.controler = ct_game.controler;
         }
     }
 

@@ -31,17 +31,6 @@ public class GarageDisplayUI : MonoBehaviour
 	public int[] levelProgessExtra = new int[AdjustData.MOTOR_ALL_NUMBER - 1];
 	public int levelUpAllCost;
 	
-	private bool isRotate;
-	
-	void Update()
-	{
-		// The shown motor turns by itself unless it is dragged.
-		if(isDisplay && !isRotate)
-		{
-			motor[displayMotorIndex].transform.Rotate(new Vector3(0,AdjustData.garageRotateSpeed * Time.deltaTime,0));
-		}
-	}
-	
 	public void displayGarage(int index)
 	{
 		this.index = index;
@@ -201,14 +190,18 @@ public class GarageDisplayUI : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// The drag turns the shown motor by amount degrees.
+	/// </summary>
 	public void rotateMotor(float amount)
 	{
-		isRotate = true;
 		motor[displayMotorIndex].transform.Rotate(new Vector3(0,amount,0));
 	}
 	
+	/// <summary>
+	/// The drag ended: the motor stays as the drag left it.
+	/// </summary>
 	public void stopRotateMotor()
 	{
-		isRotate = false;
 	}
 }

@@ -20,20 +20,11 @@ public partial class LoadingUI
 	/// </summary>
 	public void resultDisplayMissionUI()
 	{
+		displayMissionUI();
 		for(int i=0;i<3;i++)
 		{
-			missionIsDone[i].gameObject.active=true;
-			missionText[i].gameObject.active=true;
-			if(ct_mission.completeSituation[i]==0)
-			{
-				missionIsDone[i].texture=missionPic[0];
-			}
-			else
-			{
-				missionIsDone[i].texture=missionPic[1];
-			}
-			
-			missionText[i].text=ct_mission.missionDestribe[i];
+			// The mark 0 or 1 picks the not-done or done picture.
+			missionIsDone[i].texture=missionPic[ct_mission.completeSituation[i]];
 			if(ct_mission.newComplete[i]!=0)
 			{
 				missionText[i].gameObject.AddComponent<MissionCompleteDisplay>();

@@ -198,11 +198,9 @@ public class MainUI : BaseUILogic
 			settingClickUI.displayUI(0);
 			break;
 		case 13:
-			if(canGetLift)
-			{
-				state = STATE.panel;
-				limitUI.displayUI();
-			}
+			// The button shows only while canGetLift (displayMain).
+			state = STATE.panel;
+			limitUI.displayUI();
 			break;
 		}
 	}

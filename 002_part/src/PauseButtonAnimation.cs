@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class PauseButtonAnimation : MonoBehaviour
 {
-	//real seconds every clip lasts
-	public float clipLength = 0.5f;
-	
 	public string playingName;
 	private float startTime;
 	
@@ -17,7 +14,7 @@ public class PauseButtonAnimation : MonoBehaviour
 	
 	public bool isPlayAnimation(string name)
 	{
-		return name == playingName && Time.realtimeSinceStartup - startTime < clipLength;
+		return name == playingName && Time.realtimeSinceStartup - startTime < animation[name].length;
 	}
 	
 	public void playAniamtion(string name)
