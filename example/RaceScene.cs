@@ -155,5 +155,7 @@ public static class RaceScene
         display.coin[0].AddComponent<MeshRenderer>();
         display.flamePlane.AddComponent<MeshFilter>().mesh.vertices = new Vector3[4];
         Object.FindObjectOfType<CT_Biker>().bikerParent = Filler.make("bikerParent", null);
+        // the skip button sits top right, clear of the driving buttons' widened touch areas
+        Object.FindObjectOfType<GamingClickUI>().skipPic.transform.position = new Vector3(0.9f, 0.85f, 0);
     }
 }

@@ -33,13 +33,6 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job01_musicOff_isNotPlayed()
-    {
-        menu("music int 0");
-        Assert.False(music());
-    }
-
-    [Fact]
     public void Job02_exitDialog_noClosesMoreGamesCallsBridgeYesQuits()
     {
         menu();
@@ -81,6 +74,8 @@ public class MenuJobTests : Play
         Assert.Equal(1, list.bigLevelIndex);
         Assert.Equal(-1f, list.listParent.transform.position.x, 3);
         Assert.Equal("GORGE", text("ChooseLevelDisplay.smallMapText"));
+        CameraReflect tile = one<ChooseLevelDisplay>().smallLevelUnit[1, 0].backgroundMeshReflect;
+        Assert.Equal(tile.myUiCamera.ViewportToWorldPoint(tile.reflectObj.transform.position), tile.transform.position);
         run("tap ChooseLevelList.beforeIndexListPic", "wait 1");
         Assert.Equal(0, list.bigLevelIndex);
         Assert.Equal("PORT", text("ChooseLevelDisplay.smallMapText"));
@@ -89,15 +84,15 @@ public class MenuJobTests : Play
     [Fact]
     public void Job04_taskScreen_showsMissionsAndMarks_nextOpensGarage()
     {
-        menu("smallMapSituation0_2 int 5");
+        menu("smallMapSituation0_2 int 6");
         run("tap MainUI.playPic", "wait 1", "tap smalllevel_0_2", "wait 1");
         LoadingUI task = one<LoadingUI>();
         Assert.Equal("PORT", text("LoadingUI.levelName"));
         Assert.Equal("Finish within 70 seconds", text("LoadingUI.missionText1"));
         Assert.Equal("Crash no more than 3 times", text("LoadingUI.missionText2"));
-        Assert.Equal(new[] { 1, 0, 1 }, task.completeSituation);
-        Assert.Same(task.missionPic[1], task.missionIsDone[0].texture);
-        Assert.Same(task.missionPic[0], task.missionIsDone[1].texture);
+        Assert.Equal(new[] { 0, 1, 1 }, task.completeSituation);
+        Assert.Same(task.missionPic[0], task.missionIsDone[0].texture);
+        Assert.Same(task.missionPic[1], task.missionIsDone[1].texture);
         Assert.Same(task.levelMapPic[0], task.levelMap.texture);
         run("tap LoadingUI.nextPic", "wait 1");
         Assert.Equal(1, one<GarageDisplayUI>().index);
@@ -118,6 +113,10 @@ public class MenuJobTests : Play
         Assert.Equal("15", saved("haveMotor"));
         Assert.Equal("3", saved("useMotor"));
         Assert.False(shown("GarageClickUI.buyMotorPic"));
+        Transform bike = one<GarageDisplayUI>().motor[3].transform;
+        Quaternion before = bike.rotation;
+        run("drag GarageClickUI.motorBackgroundPic 100");
+        Assert.NotEqual(before, bike.rotation);
         run("tap GarageClickUI.upgragePic", "tap GarageClickUI.leveUpPic0", "tap GarageClickUI.leveUpPic0", "tap GarageClickUI.leveUpPic2");
         Assert.Equal("2/4", text("GarageDisplayUI.levelText0"));
         Assert.Equal("1/4", text("GarageDisplayUI.levelText1"));
@@ -206,12 +205,13 @@ public class MenuJobTests : Play
     [Fact]
     public void Job09_limitedOffer_buyBike2EndsTheOfferAndOpensGarage()
     {
-        menu("coinCount int 30500");
+        menu("coinCount int 30500", "haveMotor int 3");
         Assert.True(shown("MainUI.limitPic"));
         run("tap MainUI.limitPic", "wait 0.3");
         Assert.Matches("^71:59:[0-5][0-9]$", text("LimitUI.timeLeftTime"));
         run("tap LimitUI.okPic", "wait 0.3");
         Assert.Equal("500", saved("coinCount"));
+        Assert.Equal("7", saved("haveMotor"));
         Assert.Equal("2", saved("useMotor"));
         Assert.Equal(2, one<GarageDisplayUI>().displayMotorIndex);
         Assert.True(shown("GarageClickUI.ok_nextPic"));

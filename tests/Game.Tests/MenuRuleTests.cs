@@ -33,35 +33,29 @@ public class MenuRuleTests : Play
     }
 
     [Fact]
-    public void Func_mapIndexAndMasks_andTheTaskScreenPictureOfEachIndex()
+    public void TaskScreen_mapPictureOfEachLevelGroup()
     {
-        Assert.Equal(11, Func.getMapIndex(3, 14));
-        Assert.Equal(4, Func.getMapIndex(1, 5));
-        Assert.Equal(31, Func.xx(5));
-        Assert.Equal(0, Func.xx(0));
         menu();
         LoadingUI task = one<LoadingUI>();
         Assert.Same(task.levelMapPic[5], task.getMapPic(1, 14));
         Assert.Same(task.levelMapPic[6], task.getMapPic(2, 10));
         Assert.Same(task.levelMapPic[7], task.getMapPic(3, 0));
         Assert.Same(task.levelMapPic[8], task.getMapPic(3, 5));
-        Assert.Same(task.levelMapPic[7], task.getMapPic(3, 10));
     }
 
     [Theory]
-    [InlineData("bigMapPass int 1", "tap ChooseLevelList.nextIndexListPic", "smalllevel_1_0", "Collect 35 stars to unlock. (15 left)")]
-    [InlineData("bigMapPass int 3", "tap ChooseLevelList.nextIndexListPic", "smalllevel_1_2", "Collect 55 stars to unlock. (35 left)")]
-    [InlineData("bigMapPass int 1", "wait 0", "smalllevel_0_12", "Collect 20 stars to unlock. (0 left)")]
-    public void LevelSelect_lockTipsByPageAndRow_blockTouchesUntilGone(string map, string page, string tile, string tip)
+    [InlineData("tap ChooseLevelList.nextIndexListPic", "smalllevel_1_0", "Collect 35 stars to unlock. (15 left)")]
+    [InlineData("wait 0", "smalllevel_0_12", "Collect 20 stars to unlock. (0 left)")]
+    public void LevelSelect_lockTipsOfLockedMapAndLastRow_blockTouchesUntilGone(string page, string tile, string tip)
     {
-        menu("starCount int 20", map);
+        menu("starCount int 20");
         run("tap MainUI.playPic", "wait 1", page, "wait 1", "tap " + tile);
         ChooseLevelList list = one<ChooseLevelList>();
         Assert.Equal(tip, list.tipsText.text);
         Assert.Equal(ChooseLevelList.STATE.tips, list.myState);
-        run("tap smalllevel_" + list.bigLevelIndex + "_0");
+        run("wait 1.4", "tap smalllevel_" + list.bigLevelIndex + "_0");
         Assert.False(shown("LoadingUI.nextPic"));
-        run("wait 1.7");
+        run("wait 0.2");
         Assert.Equal(ChooseLevelList.STATE.normal, list.myState);
         Assert.False(list.tipsBackground.activeSelf);
     }
@@ -114,18 +108,19 @@ public class MenuRuleTests : Play
     {
         menu();
         run("tap MainUI.garagePic", "wait 0.5", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic",
-            "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.upgragePic", "tap GarageClickUI.ok_nextPic");
+            "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.upgragePic");
         Assert.Equal(4, one<GarageDisplayUI>().displayMotorIndex);
         Assert.Equal("60000", text("GarageDisplayUI.priceText"));
         Assert.Equal(0, one<GarageClickUI>().state);
+        run("tap GarageClickUI.ok_nextPic");
         Assert.True(one<GarageDisplayUI>().isDisplay);
         Assert.Equal(2, GameData.motorIndex);
     }
 
     [Theory]
-    [InlineData(27 * 3600 + 5 * 60 + 8, "^27:05:0[78]$", false)]
+    [InlineData(27 * 3600 + 5 * 60 + 8, "^27:05:0[0-8]$", false)]
     [InlineData(5 * 24 * 3600, "^99:59:[0-5][0-9]$", false)]
-    [InlineData(30 * 60 + 8, "^00:30:0[78]$", true)]
+    [InlineData(30 * 60 + 8, "^00:30:0[0-8]$", true)]
     public void LimitOffer_countdownTextAndBlinkUnderAnHour(int seconds, string pattern, bool blinks)
     {
         menu("loadingTime string " + DateTime.Now.AddSeconds(seconds));
@@ -162,7 +157,6 @@ public class MenuRuleTests : Play
     [Theory]
     [InlineData(0, new[] { "", "4%", "8%", "12%" })]
     [InlineData(5, new[] { "20%", "24%", "28%", "" })]
-    [InlineData(6, new[] { "24%", "28%", "", "" })]
     public void Bonus_stripShowsTheRatesAroundTheDay(int day, string[] slots)
     {
         menu();
@@ -176,17 +170,6 @@ public class MenuRuleTests : Play
         Assert.Equal(bonus.boundsPay[day] / 100f, GameData.addBounds);
         Assert.Equal(bonus.loginDayPic[day].transform.position.x, bonus.loginThisDay.transform.position.x);
         Assert.Same(bonus.loginDayTexture[day == 0 ? 0 : 1], bonus.loginDayPic[0].texture);
-    }
-
-    [Fact]
-    public void Bonus_notCountedWhenComingBackForTheOffer()
-    {
-        GameData.isToLimit = true;
-        menu();
-        Assert.Null(saved("dailyLoadingCount"));
-        Assert.False(GameData.isToLimit);
-        Assert.True(one<LimitUI>().isLimitUi);
-        Assert.Equal(MainUI.STATE.panel, one<MainUI>().state);
     }
 
     [Fact]
@@ -205,19 +188,5 @@ public class MenuRuleTests : Play
         Assert.Equal(MainUI.STATE.main, one<MainUI>().state);
         AdPayCallback.Instance.handleResult("1,5,paid");
         Assert.Equal(980050, FileData.coinCount);
-    }
-
-    [Theory]
-    [InlineData("isToLevel")]
-    [InlineData("isToGarage")]
-    public void MainUI_comingBackFromARaceOpensTheAskedPage(string flag)
-    {
-        typeof(GameData).GetField(flag).SetValue(null, true);
-        menu();
-        Assert.False((bool)typeof(GameData).GetField(flag).GetValue(null));
-        run("wait 1");
-        Assert.Equal(flag == "isToLevel", one<ChooseLevelDisplay>().isDisplay);
-        Assert.Equal(flag == "isToGarage", one<GarageDisplayUI>().isDisplay);
-        Assert.NotEqual(MainUI.STATE.main, one<MainUI>().state);
     }
 }

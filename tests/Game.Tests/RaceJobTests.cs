@@ -21,6 +21,8 @@ public class RaceJobTests : Play
         Assert.True(hub().ct_motor.isAccrate);
         run("release", "hold DownArrow", "wait 3");
         Assert.Equal(0f, hub().ct_motor.myMotor.motorRigidbody.velocity.z, 3);
+        run("up DownArrow", "press raise", "wait 0.1", "release");
+        Assert.True(hub().ct_motor.myMotor.motorRigidbody.angularVelocity.x < 0);
         Assert.Matches("^00:0[4-6]$", text("GamingDisplayUI.spendAllTime"));
         Assert.True(hub().gamingDisplayUI.biker.transform.position.x > 0.3812499f);
     }
@@ -57,6 +59,7 @@ public class RaceJobTests : Play
         run("tap flamepush");
         Assert.True(GamingStorageData.isFlamePushing);
         Assert.True(hub().gamingDisplayUI.shakeBackground.activeSelf);
+        Assert.True(hub().ct_game.ct_particle.flameParticle.isStart);
         run("wait 2");
         Assert.Equal(0f, GamingStorageData.flamePushTime);
         Assert.False(GamingStorageData.isFlamePushing);
@@ -85,8 +88,9 @@ public class RaceJobTests : Play
     public void Job15_crash_freeRetriesRestartAtCheckpoint_thenDieScreenPricesContinue()
     {
         race(0, "coinCount int 700");
-        run("contact bike checkPoint0", "contact bike bomb");
+        run("contact bike checkPoint0", "contact \"Bip02 Head\" ground");
         Assert.True(GameData.isFail);
+        Assert.True(hub().ct_biker.myBiker.isOver);
         Assert.Equal(1, GamingStorageData.retryCount);
         run("wait 3.5");
         Assert.False(GameData.isFail);
@@ -95,6 +99,7 @@ public class RaceJobTests : Play
         Assert.Equal(3, GamingStorageData.retryCount);
         Assert.True(shown("DieClickUI.continueButtonPic"));
         Assert.Equal("500", text("DieClickUI.continueCost"));
+        Assert.Contains("ShowFullScreenAd: 12", log.ToString());
         run("tap DieClickUI.continueButtonPic", "wait 1");
         Assert.Equal("200", saved("coinCount"));
         Assert.False(GameData.isFail);
@@ -123,9 +128,13 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job16_pause_menuLeavesForLevelSelect()
+    public void Job16_pause_restartStartsTheRunAgain_menuLeavesForLevelSelect()
     {
         race();
+        run("contact bike checkPoint0", "hold UpArrow", "wait 1", "up UpArrow", "tap reset", "wait 0.1", "tap PauseClickUI.restartButtonPic", "wait 1.5");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(-1, GamingStorageData.checkPointMaxIndex);
+        Assert.Equal(0f, bike().z, 2);
         run("tap reset", "wait 0.1", "tap PauseClickUI.menuButtonPic", "wait 1");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(1f, Time.timeScale);
@@ -140,35 +149,63 @@ public class RaceJobTests : Play
         Assert.Equal(0f, Time.timeScale);
         Assert.True(hub().gamingClickUI.isTeach);
         Assert.True(shown("HelpUI.stop"));
+        GamingDisplayUI hud = hub().gamingDisplayUI;
+        Assert.Equal(hud.coin[2].transform.position - new Vector3(6.4f, 8.2f, 6), hub().helpUI.coinArrow.transform.position);
+        Assert.Equal(hud.checkPoint[1].transform.position - new Vector3(6.4f, 8.2f, 8), hub().helpUI.checkPointArrow.transform.position);
         run("key Escape", "wait 0.1");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(hub().gamingClickUI.isTeach);
     }
 
     [Fact]
-    public void Job18_tutorial_chooseModeThenAccelerateStepFreezesUntilUsed()
+    public void Job18_tutorial_eachStepFreezesTheGameUntilItsControlIsUsed()
     {
         start();
         run("wait 4");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(TeachUI.STATE.chooseMode, hub().teachUI.myState);
         Assert.Equal(0f, Time.timeScale);
-        run("tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5");
-        Assert.Equal("0", saved("isUseGravity"));
+        run("tap TeachUI.modeGravityPic", "tap TeachUI.okPic", "wait 0.5");
+        Assert.Equal("1", saved("isUseGravity"));
         Assert.Equal(TeachUI.STATE.Acc, hub().teachUI.myState);
         Assert.Equal(0f, Time.timeScale);
-        run("press acc", "wait 0.5");
+        run("press brake");
+        Assert.False(hub().ct_motor.isDeAccrate);
+        run("release", "press acc", "wait 0.5");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(hub().ct_motor.isAccrate);
-        run("release", "wait 3");
-        Assert.Equal(TeachUI.STATE.Brake, hub().teachUI.myState);
+        run("release", "tap GamingClickUI.skipPic");
+        Assert.Equal(0f, Time.timeScale);
+        run("tap PauseClickUI.skipNoButtonPic");
+        Assert.Equal(1f, Time.timeScale);
+        run("wait 3");
+        step(TeachUI.STATE.Brake, "press brake", "release", "part frontWheel ground", "wait 0.1", "contact frontWheel ground");
+        Assert.Equal(TeachUI.STATE.Titl, hub().teachUI.myState);
+        Assert.Equal(0f, Time.timeScale);
+        run("wait 4.5");
+        step(TeachUI.STATE.NitroTips, "tap TeachUI.nitroTipsPic", "contact bike checkPoint0");
+        step(TeachUI.STATE.Point, "tap TeachUI.pointPic", "wait 2.5");
+        step(TeachUI.STATE.Nitro, "tap flamepush", "wait 2.5");
+        step(TeachUI.STATE.Handle, "press raise", "release");
+        Assert.Equal(TeachUI.STATE.HandleToResult, hub().teachUI.myState);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // the tutorial waits, frozen, at this step until the lines use its control
+    void step(TeachUI.STATE state, params string[] lines)
+    {
+        Assert.Equal(state, hub().teachUI.myState);
+        Assert.Equal(0f, Time.timeScale);
+        run("wait 0.5");
+        Assert.Equal(state, hub().teachUI.myState);
+        run(lines);
     }
 
     [Fact]
     public void Job18_tutorial_skipFromPauseEndsItAtTheMenu()
     {
         start();
-        run("wait 4", "tap TeachUI.modeGravityPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 0.5");
+        run("wait 4", "tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 0.5");
         Assert.Equal(TeachUI.STATE.AccToBrake, hub().teachUI.myState);
         run("tap GamingClickUI.skipPic");
         Assert.Equal(0f, Time.timeScale);

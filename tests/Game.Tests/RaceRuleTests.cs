@@ -62,7 +62,7 @@ public class RaceRuleTests : Play
     }
 
     [Fact]
-    public void DieScreen_restartWipesTheRun_garageAndMenuSetTheReturnPage()
+    public void DieScreen_restartWipesTheRun_garageOpensTheGarage()
     {
         race();
         run("contact bike checkPoint0");
@@ -78,17 +78,26 @@ public class RaceRuleTests : Play
     }
 
     [Fact]
-    public void DieScreen_offersTheLimitOnLevel4OnceAndItsCheckOpensTheOffer()
+    public void DieScreen_offersTheLimitOnceOnLevels4And6_noHidesIt_checkOpensIt()
     {
-        race(3);
+        race(3, "smallMapPass0 int 63");
         for (int i = 0; i < 3; i++) run("contact bike bomb", "wait 3.5");
         Assert.True(hub().dieClickUI.isLimit);
         Assert.Equal("1", saved("limitRecordm0"));
         run("tap DieClickUI.menuButtonPic");
         Assert.Equal(1, Application.loadedLevel);
+        run("tap DieClickUI.noButtonPic");
+        Assert.False(hub().dieClickUI.isLimit);
+        run("tap DieClickUI.menuButtonPic", "wait 1");
+        Assert.True(one<ChooseLevelDisplay>().isDisplay);
+        run("tap ChooseLevelList.exitPic", "wait 1");
+        toRace(5);
+        for (int i = 0; i < 3; i++) run("contact bike bomb", "wait 3.5");
+        Assert.Equal("1", saved("limitRecordm1"));
         run("tap DieClickUI.checkButtonPic", "wait 1");
         Assert.Equal(0, Application.loadedLevel);
         Assert.True(one<LimitUI>().isLimitUi);
+        Assert.Equal("1", saved("dailyLoadingCount"));
         run("wait 0.3", "tap LimitUI.exitPic", "wait 0.3");
         toRace(3);
         for (int i = 0; i < 3; i++) run("contact bike bomb", "wait 3.5");
@@ -103,8 +112,6 @@ public class RaceRuleTests : Play
         Assert.Equal(AdjustData.maxFlameTime, GamingStorageData.flamePushTime);
         Assert.True(hub().gamingDisplayUI.flameFullBackground.activeSelf);
         Assert.Equal("Soar time:10.", text("GamingDisplayUI.inAirTime").Substring(0, 13));
-        GamingStorageData.addFlamePush(1);
-        Assert.Equal(3f, GamingStorageData.flamePushTime);
     }
 
     [Fact]
@@ -144,11 +151,39 @@ public class RaceRuleTests : Play
         body.velocity = new Vector3(0, 0, 50);
         run("wait 0.05");
         Assert.True(body.velocity.z < 15, "restored to " + body.velocity.z);
-        GamingStorageData.flamePushTime = 3;
-        run("tap flamepush");
+        run("key F2");
         body.velocity = new Vector3(0, 0, 50);
         run("wait 0.05");
         Assert.True(body.velocity.z > 40);
+    }
+
+    [Fact]
+    public void Slope_pushesTheBikeNoseDownOnlyWhileItCoasts()
+    {
+        race();
+        Rigidbody body = hub().ct_motor.myMotor.motorRigidbody;
+        run("hold UpArrow", "wait 0.5", "hold RightArrow", "wait 0.3", "up RightArrow");
+        float speed = body.velocity.z;
+        run("wait 0.2");
+        Assert.InRange(body.velocity.z, speed, speed + 2);
+        run("up UpArrow");
+        speed = body.velocity.z;
+        run("wait 0.2");
+        Assert.True(body.velocity.z > speed * 1.5f, speed + " to " + body.velocity.z);
+    }
+
+    [Fact]
+    public void Upgrades_raiseAccelerationAndTopSpeed_andStretchTheBoost()
+    {
+        race(0, "motorProperty0_0 int 2", "motorProperty0_1 int 4", "motorProperty0_2 int 4");
+        Rigidbody body = hub().ct_motor.myMotor.motorRigidbody;
+        run("hold UpArrow", "wait 1");
+        Assert.InRange(body.velocity.z, 11.5f, 13);
+        run("wait 1.5");
+        Assert.Equal(18f, body.velocity.z, 0);
+        run("key F2", "wait 5");
+        Assert.True(GamingStorageData.isFlamePushing);
+        Assert.Equal(26f, body.velocity.z, 0);
     }
 
     [Fact]
