@@ -11,6 +11,7 @@ public static class Host
 
     public static void start()
     {
+        held.Clear();
         Engine.reset();
         Scenes.register();
         Application.LoadLevel(0);
@@ -44,9 +45,10 @@ public static class Host
         {
             switch (w[0])
             {
-                case "tap": press(w[1]); frames(1); release(); frames(1); break;
-                case "press": press(w[1]); frames(1); break;
-                case "release": release(); frames(1); break;
+                case "tap": release(press(w[1])); frames(1); break;
+                case "press": held[w[1]] = press(w[1]); break;
+                case "release": foreach (string name in new List<string>(held.Keys)) if (w.Length == 1 || name == w[1]) { release(held[name]); held.Remove(name); } frames(1); break;
+                case "tilt": Input.acceleration = new Vector3(number(w[1]), 0, 0); break;
                 case "drag": drag(w[1], number(w[2])); break;
                 case "key": Input.setKey(key(w[1]), true); frames(1); Input.setKey(key(w[1]), false); frames(1); break;
                 case "hold": Input.setKey(key(w[1]), true); frames(1); break;
@@ -101,24 +103,29 @@ public static class Host
         frames(1);
     }
 
-    static void press(string name)
+    // a finger put down on NAME (each its own touch), and lifted
+    static int finger;
+    static Dictionary<string, int> held = new Dictionary<string, int>();
+    static int press(string name)
+    {
+        Input.setTouch(++finger, centre(find(name)), true);
+        frames(1);
+        return finger;
+    }
+    static void release(int id) { Input.setTouch(id, Vector3.zero, false); }
+
+    // with the mouse
+    static void drag(string name, float dx)
     {
         Input.mousePosition = centre(find(name));
         Input.setMouseButton(true);
-    }
-
-    static void release() { Input.setMouseButton(false); }
-
-    static void drag(string name, float dx)
-    {
-        press(name);
         frames(1);
         for (int i = 1; i <= 5; i++)
         {
             Input.mousePosition += new Vector3(dx / 5, 0, 0);
             frames(1);
         }
-        release();
+        Input.setMouseButton(false);
         frames(1);
     }
 
@@ -127,6 +134,8 @@ public static class Host
         Rect r = g.GetComponent<GUIElement>() == null ? new Rect(0, 0, 1, 1) : g.GetComponent<GUIElement>().GetScreenRect();
         return r.xMax > 0 && r.x < Screen.width && r.yMax > 0 && r.y < Screen.height;
     }
+
+    static string colour(Color c) { return string.Format(CultureInfo.InvariantCulture, "{0:0.00} {1:0.00} {2:0.00}", c.r, c.g, c.b); }
 
     static void show()
     {
@@ -154,6 +163,14 @@ public static class Host
             Console.WriteLine("run: retries " + GamingStorageData.retryCount + "  checkpoint " + GamingStorageData.checkPointMaxIndex
                 + "  boost " + GamingStorageData.flamePushTime.ToString("0.0", CultureInfo.InvariantCulture)
                 + "  failed " + GameData.isFail + "  over " + GameData.isOver + "  teach " + GameData.isTeach);
+        GamingDisplayUI display = UnityEngine.Object.FindObjectOfType<GamingDisplayUI>();
+        if (display != null)
+            Console.WriteLine("mini-map: checkpoints " + string.Join(" ", Array.ConvertAll(display.checkPoint, m => !m.activeInHierarchy ? "hidden"
+                : m.renderer.sharedMaterial == display.checkPointIsReachSign[1] ? "lit" : "unlit")) + "  coins "
+                + string.Join(" ", Array.ConvertAll(display.coin, m => m.activeInHierarchy ? "shown" : "hidden")));
+        if (Application.loadedLevel == 1)
+            Console.WriteLine("fog: " + RenderSettings.fog + "  colour " + colour(RenderSettings.fogColor) + "  from " + RenderSettings.fogStartDistance.ToString(CultureInfo.InvariantCulture)
+                + " to " + RenderSettings.fogEndDistance.ToString(CultureInfo.InvariantCulture) + "  light " + colour(RenderSettings.ambientLight));
         PlayGameUIPosition layout = UnityEngine.Object.FindObjectOfType<PlayGameUIPosition>();
         if (layout != null)
             Console.WriteLine("race buttons (px): " + string.Join("  ", Array.ConvertAll(new[] { layout.acc, layout.brake, layout.pitchUp, layout.pitchDown, layout.raise },

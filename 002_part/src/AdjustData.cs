@@ -49,6 +49,12 @@ public class AdjustData {
     public static float pitchAcc = 5;
     public static float raiseSpeed = 2;
     /// <summary>
+    /// Tilt steering: past the dead zone, each g the device leans (Input.acceleration.x) turns the
+    /// bike by tiltPitchAcc, leaning right nose down; half a g turns it as a held pitch button.
+    /// </summary>
+    public static float tiltDeadZone = 0.1f;
+    public static float tiltPitchAcc = 10;
+    /// <summary>
     /// Boost push and the speed it may add over the top speed. Each level of row 2 (boost) makes
     /// a second of boost last flameLevelAdd longer: level 2 burns 1 s of boost in 1.5 s.
     /// </summary>

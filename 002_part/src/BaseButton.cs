@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// A touch area on a GUITexture. Each frame it reads the mouse: a press inside its rect calls
-/// touchButton, moving while held calls dragButton, the release calls leaveButton and, when
-/// released inside a press that touchButton took (true), tapButton too.
+/// A touch area on a GUITexture. Each frame it reads each touch (or the mouse): a press inside
+/// its rect calls touchButton, moving while held calls dragButton, the release calls leaveButton
+/// and, when released inside a press that touchButton took (true), tapButton too.
 /// </summary>
 public class BaseButton : MonoBehaviour
 {
@@ -32,6 +32,8 @@ public class BaseButton : MonoBehaviour
 	
 	private bool isTouch;
 	private bool isTap;
+	//the touch this button follows, -1 the mouse
+	private int fingerId;
 	private float lastX;
 	private float lastTime;
 	
@@ -63,41 +65,62 @@ public class BaseButton : MonoBehaviour
 	
 	void Update()
 	{
-		Vector3 mouse = Input.mousePosition;
-		if(Input.GetMouseButtonDown(0))
+		// Each touch is followed on its own, so buttons can be held together; where there are no
+		// touches the mouse is the one.
+		if(Input.touchCount == 0)
+		{
+			follow(-1,Input.mousePosition,Input.GetMouseButtonDown(0),Input.GetMouseButton(0),Input.GetMouseButtonUp(0));
+		}
+		for(int i = 0;i < Input.touchCount;i++)
+		{
+			Touch touch = Input.GetTouch(i);
+			bool isUp = touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled;
+			follow(touch.fingerId,touch.position,touch.phase == TouchPhase.Began,!isUp,isUp);
+		}
+	}
+	
+	void follow(int id,Vector3 point,bool isDown,bool isHeld,bool isUp)
+	{
+		if(isDown && !isTouch)
 		{
 			// The rect is taken at the press, so buttons that moved since are hit where they are.
 			resetRect();
-			isTouch = rect.Contains(mouse);
+			isTouch = rect.Contains(point);
+			fingerId = id;
 			// A press the panel refuses (false) is no tap; drag and leave still come, as the level
 			// list's background refuses every press yet is dragged and snaps on release.
 			isTap = isTouch && touchButton(this);
-			lastX = mouse.x;
+			lastX = point.x;
 			lastTime = Time.realtimeSinceStartup;
+			return;
 		}
-		else if(isTouch && Input.GetMouseButton(0) && mouse.x != lastX)
+		if(!isTouch || id != fingerId)
 		{
-			diff = (mouse.x - lastX) / Screen.width;
+			return;
+		}
+		if(isHeld && point.x != lastX)
+		{
+			diff = (point.x - lastX) / Screen.width;
 			dir = diff > 0 ? DIR_FORWARD : DIR_BACK;
 			// Real time, so drags also work while the game is paused.
 			float time = Time.realtimeSinceStartup - lastTime;
 			speed = time > 0 ? diff / time : 0;
-			lastX = mouse.x;
+			lastX = point.x;
 			lastTime = Time.realtimeSinceStartup;
 			dragButton(this);
 		}
-		else if(isTouch && Input.GetMouseButton(0) && rect.Contains(mouse))
+		else if(isHeld && rect.Contains(point))
 		{
 			// A press held still keeps touching, as a touch screen reports it every frame: the
 			// race buttons hold their input this way.
 			touchButton(this);
 		}
-		if(isTouch && Input.GetMouseButtonUp(0))
+		if(isUp)
 		{
 			isTouch = false;
 			leaveButton(this);
 			resetRect();
-			if(isTap && rect.Contains(mouse))
+			if(isTap && rect.Contains(point))
 			{
 				tapButton(this);
 			}

@@ -68,6 +68,8 @@ public class CT_Game : MonoBehaviour
 
         controler.gamingDisplayUI.reset();
         controler.gamingDisplayUI.displayRoadMessage(scene.startPoint, scene.getCheckPointTran(), scene.getCoinTran(), scene.endPoint.transform);
+        // The marks come back as the run left them, whatever the templates were.
+        controler.gamingDisplayUI.diplayUI();
         controler.gamingDisplayUI.initUIOnce();
         controler.ct_mission.init();
 
@@ -97,8 +99,12 @@ public class CT_Game : MonoBehaviour
         controler.followMotor.reset();
 
         controler.dieClickUI.reset();
-        // The die screen shows its pieces one by one, so they are hidden the same way.
-        controler.dieClickUI.unDisplayUI();
+        // The die screen shows its pieces one by one, so they are hidden the same way; one that
+        // never showed stays where it was laid out.
+        if (controler.dieClickUI.right.active)
+        {
+            controler.dieClickUI.unDisplayUI();
+        }
         controler.dieClickUI.listenButtonPic.gameObject.active = false;
         controler.pauseDisplayUI.reset();
         controler.loadingUI.unDisplayLoading();

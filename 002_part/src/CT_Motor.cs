@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the bike from the held inputs. GamingClickUI sets them through start*/end* (buttons or
-/// keys); FixedUpdate turns them into forces on the bike while the attempt runs, by the levels of
+/// keys), tilt steering adds the device's lean; FixedUpdate turns them into forces on the bike
+/// while the attempt runs, by the levels of
 /// the chosen bike (GameData.motorIndex, FileData.motorProperty rows 0 speed, 1 acceleration,
 /// 2 boost).
 /// </summary>
@@ -73,6 +74,11 @@ public class CT_Motor : MonoBehaviour
         if (isPitchDown)
         {
             body.AddTorque(AdjustData.pitchAcc * body.mass, 0, 0);
+        }
+        // Tilt steering has no pitch buttons: the lean of the device pitches the bike.
+        if (GameData.isGravity && Mathf.Abs(Input.acceleration.x) > AdjustData.tiltDeadZone)
+        {
+            body.AddTorque(Input.acceleration.x * AdjustData.tiltPitchAcc * body.mass, 0, 0);
         }
         if (isRaise)
         {

@@ -140,6 +140,7 @@ public class FileData : MonoBehaviour {
         music = PlayerPrefs.GetInt(MUSIC, 1);
         sounds = PlayerPrefs.GetInt(SOUNDS, 1);
         isUseGravity = PlayerPrefs.GetInt(IS_USE_GRAVITY, 1);
+        GameData.isGravity = isUseGravity != 0;
         loadingTime = PlayerPrefs.GetString(LOADING_TIME, "-10");
         garageIsNew = PlayerPrefs.GetInt(GARAGE_IS_NEW, 0);
         remindBuyNewBike = PlayerPrefs.GetInt(REMIND_BUY_NEW_BIKE, 0);

@@ -16,7 +16,7 @@ public class Fog : MonoBehaviour {
                     RenderSettings.fog = true;
                     RenderSettings.fogDensity = 0.0f;
                     RenderSettings.fogMode = FogMode.Linear;
-                    RenderSettings.fogColor = new Color(215f / 255f, 154f / 255f, 107f / 255f, 1);
+                    RenderSettings.fogColor = new Color(215f / 255f, 154 / 255f, 107 / 255f, 1);
                     RenderSettings.fogStartDistance = 1.1f;
                     RenderSettings.fogEndDistance = 261.95f;
 

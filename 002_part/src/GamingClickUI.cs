@@ -670,11 +670,14 @@ public class GamingClickUI : BaseUILogic
         teachState = state;
         unDisplayButton();
         skipPic.gameObject.active = true;
-        // The early steps show only accelerate and brake.
+        // The early steps show only accelerate and brake, and with buttons steering the tilt step
+        // its pitch buttons.
         if (state >= TeachUI.STATE.chooseMode && state <= TeachUI.STATE.Titl)
         {
             accButton.gameObject.active = true;
             brakeButton.gameObject.active = true;
+            pitchUpButton.gameObject.active = state == TeachUI.STATE.Titl && !GameData.isGravity;
+            pitchDownButton.gameObject.active = state == TeachUI.STATE.Titl && !GameData.isGravity;
         }
         else if (state >= TeachUI.STATE.Nitro)
         {

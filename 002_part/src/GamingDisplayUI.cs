@@ -277,7 +277,7 @@ public class GamingDisplayUI : MonoBehaviour {
     /// </summary>
     public void initUI()
     {
-        displaySpendTime(Time.time - GamingStorageData.startTime);
+        displaySpendTime(controler.ct_game.getRunTime());
         displayFlamePush(GamingStorageData.flamePushTime);
         displayBikerLocation(controler.ct_biker.myBiker.root.position);
     }
@@ -686,7 +686,7 @@ public class GamingDisplayUI : MonoBehaviour {
     {
         if (!controler.ct_motor.isStart && GamingStorageData.retryCount > 0)
         {
-            displaySpendTime(Time.time - GamingStorageData.startTime + AdjustData.retryExtraTime);
+            displaySpendTime(controler.ct_game.getRunTime());
         }
     }
 

@@ -77,6 +77,8 @@ public class GarageDisplayUI : MonoBehaviour
 	/// </summary>
 	public void displayThisMotor()
 	{
+		// The upgrade panel belongs to the motor it opened on.
+		unDisplayUpgrade();
 		for(int i = 0;i < AdjustData.MOTOR_ALL_NUMBER;i++)
 		{
 			motor[i].SetActiveRecursively(i == displayMotorIndex);

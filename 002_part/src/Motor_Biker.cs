@@ -54,6 +54,7 @@ public class Motor_Biker : MonoBehaviour
         else
         {
             GamingStorageData.retryCount++;
+            controler.gamingDisplayUI.extraAddTime();
         }
         controler.ct_bikerAnimation.over();
         controler.ct_motor.over();

@@ -8,6 +8,8 @@ public class PauseButtonAnimation : MonoBehaviour
 {
 	public string playingName;
 	private float startTime;
+	//the clip's last frame has been sampled
+	private bool isEnd = true;
 	
 	//the level list whose tiles follow this panel while its clip plays
 	private ChooseLevelDisplay chooseLevelDisplay;
@@ -21,6 +23,7 @@ public class PauseButtonAnimation : MonoBehaviour
 	{
 		playingName = name;
 		startTime = Time.realtimeSinceStartup;
+		isEnd = false;
 	}
 	
 	public void chooseLevelAnimation(ChooseLevelDisplay display)
@@ -30,6 +33,16 @@ public class PauseButtonAnimation : MonoBehaviour
 	
 	void Update()
 	{
+		if(!isEnd)
+		{
+			// The clip at the real time since it started, up to its last frame.
+			AnimationState state = animation[playingName];
+			state.time = Mathf.Min(Time.realtimeSinceStartup - startTime,state.length);
+			isEnd = state.time >= state.length;
+			state.enabled = true;
+			animation.Sample();
+			state.enabled = false;
+		}
 		if(chooseLevelDisplay != null)
 		{
 			chooseLevelDisplay.reflectFollow();

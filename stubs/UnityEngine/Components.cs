@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the built-in components and assets. Nothing is drawn,
 // played or simulated beyond the plain rules written here.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -108,10 +107,13 @@ namespace UnityEngine
         public float length { get { return Animation.clipLength; } }
     }
 
-    // every clip name plays; a clip lasts clipLength seconds of game time (frozen while timeScale is 0)
-    public class Animation : Behaviour, IEnumerable
+    // every clip name plays; a clip lasts clipLength seconds of game time (frozen while timeScale is 0).
+    // The clips have no curves: each frame a playing clip, and Sample() each enabled one, is handed to
+    // the host's clipData, which poses the object for that clip at that time (its end at length).
+    public class Animation : Behaviour
     {
         public const float clipLength = 0.5f;
+        public static Action<Animation, AnimationState> clipData;   // host sets it
         [NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationState this[string name]
         {
@@ -132,13 +134,15 @@ namespace UnityEngine
             if (!st.enabled) { st.enabled = true; st.time = 0; }
             return true;
         }
-        public IEnumerator GetEnumerator() { return new List<AnimationState>(states.Values).GetEnumerator(); }
+        public void Sample() { foreach (AnimationState s in new List<AnimationState>(states.Values)) if (s.enabled) pose(s); }
+        void pose(AnimationState s) { if (clipData != null) clipData(this, s); }
         internal void advance(float dt)
         {
             foreach (AnimationState s in new List<AnimationState>(states.Values))
             {
                 if (!s.enabled) continue;
-                s.time += dt;
+                s.time = Math.Min(s.time + dt, s.length);
+                pose(s);
                 if (s.time >= s.length) { s.enabled = false; s.time = 0; }
             }
         }

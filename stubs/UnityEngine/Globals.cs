@@ -35,12 +35,30 @@ namespace UnityEngine
         F2 = 283, Mouse0 = 323
     }
 
-    // Down/Up are the edges since the previous frame, worked out at the start of each Engine.frame
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public int fingerId { get; internal set; }
+        public Vector2 position { get; internal set; }
+        public TouchPhase phase { get; internal set; }
+    }
+
+    // Down/Up are the edges since the previous frame, worked out at the start of each Engine.frame;
+    // so are the touches: each held finger is Began, Moved or Stationary, a lifted one Ended for one frame
     public sealed class Input
     {
         static HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static Dictionary<int, Vector3> fingers = new Dictionary<int, Vector3>();
+        static List<Touch> touches = new List<Touch>();
         public static Vector3 mousePosition { get; set; }   // host sets it (pixels)
+        public static Vector3 acceleration { get; set; }    // host sets it (g)
+        public static void setTouch(int fingerId, Vector3 position, bool isHeld)  // host
+        {
+            if (isHeld) fingers[fingerId] = position; else fingers.Remove(fingerId);
+        }
+        public static int touchCount { get { return touches.Count; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
         public static void setKey(KeyCode key, bool isHeld)  // host
         {
             if (isHeld && held.Add(key)) pressed.Add(key);
@@ -51,8 +69,22 @@ namespace UnityEngine
         {
             down = pressed; up = released;
             pressed = new HashSet<KeyCode>(); released = new HashSet<KeyCode>();
+            List<Touch> now = new List<Touch>();
+            foreach (Touch t in touches)
+                if (t.phase != TouchPhase.Ended && !fingers.ContainsKey(t.fingerId)) now.Add(new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Ended });
+            foreach (KeyValuePair<int, Vector3> f in fingers)
+            {
+                int last = touches.FindIndex(t => t.fingerId == f.Key && t.phase != TouchPhase.Ended);
+                TouchPhase phase = last < 0 ? TouchPhase.Began : (Vector3)touches[last].position == f.Value ? TouchPhase.Stationary : TouchPhase.Moved;
+                now.Add(new Touch { fingerId = f.Key, position = new Vector2(f.Value.x, f.Value.y), phase = phase });
+            }
+            touches = now;
         }
-        internal static void reset() { held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; }
+        internal static void reset()
+        {
+            held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); fingers.Clear(); touches.Clear();
+            mousePosition = acceleration = Vector3.zero;
+        }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
