@@ -57,10 +57,17 @@ public class MenuJobTests : Play
         run("tap MainUI.playPic", "wait 1", "tap smalllevel_0_7");
         Assert.Equal("Collect 10 stars to unlock. (6 left)", text("ChooseLevelList.tipsText"));
         Assert.False(shown("LoadingUI.nextPic"));
+        Transform tips = one<ChooseLevelList>().tipsBackground.transform;
+        Vector3 place = tips.position;
+        run("wait 2", "tap smalllevel_0_8");
+        Assert.True(shown("ChooseLevelList.tipsText"));
+        Assert.Equal(place, tips.position);
         run("wait 2", "tap smalllevel_0_3");
         Assert.Equal(3, GameData.smallMapIndex);
         Assert.True(shown("LoadingUI.nextPic"));
-        run("wait 1", "tap LoadingUI.exitPic", "wait 1", "tap ChooseLevelList.exitPic", "wait 1");
+        run("wait 1");
+        Assert.False(shown("smalllevel_0_0"));
+        run("tap LoadingUI.exitPic", "wait 1", "tap ChooseLevelList.exitPic", "wait 1");
         Assert.Equal(MainUI.STATE.main, one<MainUI>().state);
         Assert.True(shown("MainUI.playPic"));
     }
@@ -127,8 +134,14 @@ public class MenuJobTests : Play
         Assert.Equal("500", saved("coinCount"));
         Assert.Equal("1", saved("motorProperty3_0"));
         Assert.Equal("1", saved("motorProperty3_1"));
+        run("tap GarageClickUI.leveUpPic0", "tap GarageClickUI.beforePic");
+        Assert.Equal(0, one<GarageClickUI>().state);
+        run("tap GarageClickUI.upgragePic");
+        Assert.Equal("0/4", text("GarageDisplayUI.levelText0"));
         run("tap GarageClickUI.ok_nextPic");
         Assert.Equal(0, one<GarageClickUI>().state);
+        Assert.Equal("500", saved("coinCount"));
+        Assert.Null(saved("motorProperty2_0"));
         run("tap GarageClickUI.ok_nextPic");
         Assert.Equal(MainUI.STATE.main, one<MainUI>().state);
     }

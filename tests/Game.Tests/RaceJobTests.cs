@@ -23,14 +23,30 @@ public class RaceJobTests : Play
         Assert.Equal(0f, hub().ct_motor.myMotor.motorRigidbody.velocity.z, 3);
         run("up DownArrow", "press raise", "wait 0.1", "release");
         Assert.True(hub().ct_motor.myMotor.motorRigidbody.angularVelocity.x < 0);
+        run("tilt 1", "wait 0.5", "tilt 0");
+        Assert.True(hub().ct_motor.myMotor.motorRigidbody.angularVelocity.x > 0);
         Assert.Matches("^00:0[4-6]$", text("GamingDisplayUI.spendAllTime"));
         Assert.True(hub().gamingDisplayUI.biker.transform.position.x > 0.3812499f);
     }
 
     [Fact]
+    public void Job11_savedButtonsSteering_showsPitchButtonsInTheFirstRace_heldTogetherWithAccelerate()
+    {
+        race(0, "isUseGravity int 0");
+        Assert.True(shown("pitchup"));
+        run("press acc", "press pitchup", "wait 0.5");
+        Assert.True(hub().ct_motor.isAccrate);
+        Assert.True(hub().ct_motor.myMotor.motorRigidbody.angularVelocity.x < 0);
+        run("release pitchup", "wait 0.2");
+        Assert.False(hub().ct_motor.isPitchUp);
+        Assert.True(hub().ct_motor.isAccrate);
+        Assert.True(hub().ct_motor.myMotor.motorRigidbody.velocity.z > 4);
+    }
+
+    [Fact]
     public void Job12_checkpointAndCoin_marksRespawnPointAndCoinSnapshot()
     {
-        race();
+        race(0, "coinCount int 500");
         GamingDisplayUI hud = hub().gamingDisplayUI;
         run("contact bike coin0");
         Assert.True(GamingStorageData.pickUpCoin[0]);
@@ -44,6 +60,20 @@ public class RaceJobTests : Play
         Assert.Same(hud.checkPointIsReachSign[0], hud.checkPoint[2].renderer.sharedMaterial);
         run("contact bike checkPoint0");
         Assert.Equal(0, GamingStorageData.checkPointMaxIndex);
+        run("contact bike bomb", "wait 3.5");
+        marks(hud);
+        run("contact bike bomb", "wait 3.5", "contact bike bomb", "wait 3.5", "tap DieClickUI.continueButtonPic", "wait 0.5");
+        Assert.False(GameData.isFail);
+        marks(hud);
+    }
+
+    // after a respawn the mini-map shows the picked coin hidden, the others and the checkpoints shown, the reached ones lit
+    static void marks(GamingDisplayUI hud)
+    {
+        Assert.Equal(new[] { false, true, true }, System.Array.ConvertAll(hud.coin, c => c.activeInHierarchy));
+        Assert.All(hud.checkPoint, c => Assert.True(c.activeInHierarchy));
+        Assert.Same(hud.checkPointIsReachSign[1], hud.checkPoint[1].renderer.sharedMaterial);
+        Assert.Same(hud.checkPointIsReachSign[0], hud.checkPoint[2].renderer.sharedMaterial);
     }
 
     [Fact]
@@ -199,6 +229,18 @@ public class RaceJobTests : Play
         run("wait 0.5");
         Assert.Equal(state, hub().teachUI.myState);
         run(lines);
+    }
+
+    [Fact]
+    public void Job18_tutorial_buttonsSteeringTiltStepShowsAndTakesThePitchButtons()
+    {
+        start();
+        run("wait 4", "tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 3");
+        step(TeachUI.STATE.Brake, "tap brake", "part frontWheel ground", "wait 0.1", "contact frontWheel ground");
+        Assert.Equal(TeachUI.STATE.Titl, hub().teachUI.myState);
+        run("tap pitchup");
+        Assert.Equal(TeachUI.STATE.TitlToNitroTips, hub().teachUI.myState);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

@@ -35,10 +35,21 @@ public class RaceRuleTests : Play
         Assert.Equal("5", text("GamingDisplayUI.retryCount"));
         run("contact bike bomb", "wait 1");
         Assert.Equal("4", text("GamingDisplayUI.retryCount"));
+        clock();
         run("wait 2.5");
         Assert.False(GameData.isFail);
         Assert.False(shown("DieClickUI.continueButtonPic"));
         Assert.Equal("4", text("GamingDisplayUI.retryCount"));
+        clock();
+        run("contact bike bomb", "wait 1");
+        clock();
+    }
+
+    // the HUD clock shows the run time the missions use, a crash's extra time with it
+    static void clock()
+    {
+        int time = (int)hub().ct_game.getRunTime();
+        Assert.Equal(string.Format("{0:00}:{1:00}", time / 60, time % 60), text("GamingDisplayUI.spendAllTime"));
     }
 
     [Fact]
@@ -47,6 +58,7 @@ public class RaceRuleTests : Play
         race(0, "coinCount int 2000");
         for (int i = 0; i < 3; i++) run("contact bike bomb", "wait 3.5");
         Assert.Equal("500", text("DieClickUI.continueCost"));
+        Assert.True(shown("DieClickUI.gray"));
         run("tap DieClickUI.continueButtonPic", "wait 0.5");
         Assert.Equal(1500, FileData.coinCount);
         run("contact bike bomb", "wait 3.5");
@@ -59,6 +71,8 @@ public class RaceRuleTests : Play
         Assert.Equal("500", saved("coinCount"));
         Assert.True(hub().dieClickUI.commonClickUI.isPurchase);
         Assert.True(GameData.isFail);
+        run("wait 0.5", "tap StoreUI.purchasePic2");
+        Assert.Contains("doCharge(2)", log.ToString());
     }
 
     [Fact]
