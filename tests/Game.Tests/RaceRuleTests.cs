@@ -45,11 +45,11 @@ public class RaceRuleTests : Play
         clock();
     }
 
-    // the HUD clock shows the run time the missions use, a crash's extra time with it
+    // the HUD clock shows the run time the missions use (as drawn up to a second before), a crash's extra time with it
     static void clock()
     {
-        int time = (int)hub().ct_game.getRunTime();
-        Assert.Equal(string.Format("{0:00}:{1:00}", time / 60, time % 60), text("GamingDisplayUI.spendAllTime"));
+        string[] shown = text("GamingDisplayUI.spendAllTime").Split(':');
+        Assert.InRange(hub().ct_game.getRunTime() - (int.Parse(shown[0]) * 60 + int.Parse(shown[1])), 0f, 2f);
     }
 
     [Fact]
