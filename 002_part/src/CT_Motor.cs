@@ -3,9 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Drives the bike from the held inputs. GamingClickUI sets them through start*/end* (buttons or
 /// keys), tilt steering adds the device's lean; FixedUpdate turns them into forces on the bike
-/// while the attempt runs, by the levels of
-/// the chosen bike (GameData.motorIndex, FileData.motorProperty rows 0 speed, 1 acceleration,
-/// 2 boost).
+/// while the attempt runs, by the levels of the chosen bike (GameData.motorIndex,
+/// FileData.motorProperty rows 0 speed, 1 acceleration, 2 boost).
 /// </summary>
 public class CT_Motor : MonoBehaviour
 {
