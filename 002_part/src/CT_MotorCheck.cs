@@ -286,6 +286,8 @@ public class CT_MotorCheck : MonoBehaviour {
                 pitchDownTime += Time.time - startTime;
                 startTime = Time.time;
             }
+            // Time with no pitch input held counts for neither.
+            startTime = Time.time;
             // Reaching the opposite band while still airborne completes one flip; middleIsInAir is
             // cleared either way, so each crossing counts at most once.
             if ((startDot == 1.0f && dot  > angle3 && dot < angle4) || (startDot == 0 && dot < -angle3 && dot > -angle4))

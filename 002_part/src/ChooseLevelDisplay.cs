@@ -255,10 +255,12 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 		if(index == 0)
 		{
 			this.rightPic.gameObject.active = false;
+			this.leftPic.gameObject.active = true;
 		}
 		else if(index == AdjustData.BIG_MAP_COUNT - 1)
 		{
 			this.leftPic.gameObject.active = false;
+			this.rightPic.gameObject.active = true;
 		}
 		else 
 		{

@@ -245,14 +245,14 @@ public class GamingClickUI : BaseUILogic
                 helpButton.sign = 7;
                 commonButtonSet(helpButton);
             }
-            if (GameData.isTeach)
-            {
-                skipButton = skipPic.gameObject.AddComponent<ClickButton>();
-                skipButton.sign = 8;
-                commonButtonSet(skipButton);
-            }
-            skipPic.gameObject.active = false;
         }
+        if (GameData.isTeach)
+        {
+            skipButton = skipPic.gameObject.AddComponent<ClickButton>();
+            skipButton.sign = 8;
+            commonButtonSet(skipButton);
+        }
+        skipPic.gameObject.active = false;
     }
     /// <summary>
     /// Shared setup for the driving, help and skip buttons: cube press animation plus the touch,

@@ -457,16 +457,16 @@ public class GamingDisplayUI : MonoBehaviour {
     /// <param name="time"></param>
     public void displayInAirTime(float time)
     {
-        string timeOut = "Soar time:" + time;
+        string timeOut = "Soar time:" + time.ToString("0.0######", System.Globalization.CultureInfo.InvariantCulture);
 
-        // Keeps one digit after the decimal point: "Soar time:3.14159" becomes "Soar time:3.1". A
-        // time formatted without '.' gives IndexOf -1 and a length of 1.
+        // Keeps one digit after the decimal point: "Soar time:3.14159" becomes "Soar time:3.1". The
+        // time is written with a '.' and at least one decimal in every culture, "Soar time:3.0".
         timeOut = timeOut.Substring(0, timeOut.IndexOf('.') + 2);
 
-        // Caps the text at 13 characters, which is the label plus four characters.
-        if (timeOut.Length > 13)
+        // Caps the text at 14 characters, which is the label plus four characters.
+        if (timeOut.Length > 14)
         {
-            timeOut = timeOut.Substring(0, 13);
+            timeOut = timeOut.Substring(0, 14);
         }
         inAirTime.gameObject.active = true;
         inAirTimeSign.gameObject.active = true;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -80,7 +81,11 @@ public class RaceJobTests : Play
     public void Job13_airtime_showsSoarTimeAndFillsBoost_boostButtonBurnsIt()
     {
         race();
-        run("part frontWheel ground", "part backWheel ground", "wait 2.5");
+        // on a device whose numbers take a decimal comma
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { run("part frontWheel ground", "part backWheel ground", "wait 2.5"); }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.StartsWith("Soar time:2.", text("GamingDisplayUI.inAirTime"));
         float boost = GamingStorageData.flamePushTime;
         Assert.InRange(boost, 1.1f, 1.4f);
@@ -249,6 +254,7 @@ public class RaceJobTests : Play
         start();
         run("wait 4", "tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 0.5");
         Assert.Equal(TeachUI.STATE.AccToBrake, hub().teachUI.myState);
+        Assert.Single(obj("GamingClickUI.skipPic").GetComponents<ClickButton>());
         run("tap GamingClickUI.skipPic");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(shown("PauseClickUI.skipYesButtonPic"));
