@@ -50,7 +50,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 	public void lockMapSend()
 	{
 		int mapPage = 0;
-		for(int i = 3;i >= 0;i--)
+		for(int i = AdjustData.BIG_MAP_COUNT - 1;i >= 0;i--)
 		{
 		    if( FileData.checkBigMapCanPlay(i) )
 			{
@@ -60,9 +60,9 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 		}
 		
 		int mapIndex = 0;
-		// Scans bits 14 down to 0, so it assumes fifteen small maps per page. This matches the 15
-		// in the reported number, e.g. page 1, bit 3 reports 19.
-		for(int i = 14;i >= 0;i--)
+		// Scans the small map bits from the highest down. The reported number counts
+		// SMALL_MAP_COUNT small maps a page, e.g. page 1, bit 3 reports 19.
+		for(int i = AdjustData.SMALL_MAP_COUNT - 1;i >= 0;i--)
 		{
 			int orString = (FileData.smallMapPassed[mapPage]&(1 << i));
 			if(orString != 0)
@@ -72,7 +72,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 			}
 		}
 		
-		Platform.lockMapFlurrySend("lockMap : "+(mapPage * 15 + mapIndex + 1));
+		Platform.lockMapFlurrySend("lockMap : "+(mapPage * AdjustData.SMALL_MAP_COUNT + mapIndex + 1));
 		
 	}
 	
@@ -108,9 +108,8 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 		right.GetComponent<PauseButtonAnimation>().chooseLevelAnimation(this);
 		
 		GameData.isListUse = false;
-		// Hides the other pages until notifyListCanUse runs 0.2 s later. This loop assumes four
-		// pages.
-		for(int i = 0;i < 4;i++)
+		// Hides the other pages until notifyListCanUse runs 0.2 s later.
+		for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i++)
 		{
 			if(i != chooseLevelList.bigLevelIndex)
 			{
@@ -139,7 +138,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 	{
 		GameData.isListUse = true;
 		
-		for(int i = 0;i < 4;i++)
+		for(int i = 0;i < AdjustData.BIG_MAP_COUNT;i++)
 		{
 			if(i != chooseLevelList.bigLevelIndex)
 			{
@@ -175,7 +174,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 		
 		unDisplayLevel();
 		
-		loadingUi.displyLoading(0);
+		loadingUi.displyLoading(LoadingUI.LEVEL);
 	}
 	
 	private void unDisplayRightBeauceseOfUpdate()

@@ -210,9 +210,9 @@ public partial class DieClickUI : BaseUILogic {
 					GameData.isRestartScene = ConstData.ISRESTARTSCENE;
 					controler.loadingUI.displyLoading(ConstData.LOADINGLEVEL);
 					controler.myAudio.stopAllSound();
-					// The level number shown is 1-based and assumes 15 small levels per big map;
+					// The level number shown is 1-based, with SMALL_MAP_COUNT small levels per big map;
 					// for example, big 1 and small 3 gives level 19.
-					Platform.continueLevelFlurrySend("level "+(GameData.bigMapIndex*15+GameData.smallMapIndex+1)+"  die continue");
+					Platform.continueLevelFlurrySend("level "+(GameData.bigMapIndex*AdjustData.SMALL_MAP_COUNT+GameData.smallMapIndex+1)+"  die continue");
 				}else{
 					commonClickUI.isPurchase = true;
 					commonClickUI.storeUi.displayStoreUi();

@@ -139,7 +139,7 @@ public class GamingDisplayUI : MonoBehaviour {
             {
                 // Fifteen small maps per big map, shown one-based: bigMapIndex 1 and smallMapIndex
                 // 2 give "Level : 18".
-                levelCount.text = "Level : " + ((GameData.bigMapIndex * 15) + (GameData.smallMapIndex + 1));                
+                levelCount.text = "Level : " + ((GameData.bigMapIndex * AdjustData.SMALL_MAP_COUNT) + (GameData.smallMapIndex + 1));                
             }
             levelCount.gameObject.animation.Play("levelDisplay");
         }

@@ -56,7 +56,7 @@ public class GarageClickUI : BaseUILogic {
 						Adunion4Unity.Instance.ShowFullScreenAd("29");
 					}else {
 						garageDisplayUi.unDisplayGarage();
-						garageDisplayUi.loadingUi.displyLoading(0);
+						garageDisplayUi.loadingUi.displyLoading(LoadingUI.LEVEL);
 					}
 				}else {
 					garageDisplayUi.unDisplayUpgrade();
@@ -209,7 +209,7 @@ public class GarageClickUI : BaseUILogic {
 						garageDisplayUi.mainUI.displayMain();
 					}else {
 						garageDisplayUi.unDisplayGarage();
-						garageDisplayUi.loadingUi.displyLoading(0);
+						garageDisplayUi.loadingUi.displyLoading(LoadingUI.LEVEL);
 					}
 				}else {
 					garageDisplayUi.unDisplayUpgrade();
@@ -239,11 +239,11 @@ public class GarageClickUI : BaseUILogic {
 							}else {
 								// Race flags are reset before loading screen 1 so the race does
 								// not start as a restart, in teach mode or in full-screen mode.
-								GameData.isRestartScene = 0;
+								GameData.isRestartScene = ConstData.ISRESTARTSCENE_NOT;
 								garageDisplayUi.unDisplayGarage();
 								GameData.isTeach = false;
 								GameData.isAllScreen = false;
-								garageDisplayUi.loadingUi.displyLoading(1);
+								garageDisplayUi.loadingUi.displyLoading(LoadingUI.GARAGE);
 								Platform.useGravityFlurrySend("modeIsGravity : " + GameData.isGravity);
 							}
 						}

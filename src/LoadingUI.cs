@@ -58,7 +58,7 @@ public partial class LoadingUI:BaseUILogic
 		GlobalDefine.init();
 		ct_mission.init();
 		// Buttons are built only in scene 0.
-		if(Application.loadedLevel==0)
+		if(Application.loadedLevel==ApplicationLevel.CHOOSE_LEVEL)
 		init();
 		getCommonUI();
 	}
@@ -225,15 +225,15 @@ public partial class LoadingUI:BaseUILogic
 	public void invokeLoad()
 	{
 		// With no in-place restart pending, the game alternates between scenes 0 and 1.
-		if(GameData.isRestartScene==0)
+		if(GameData.isRestartScene==ConstData.ISRESTARTSCENE_NOT)
 		{
-			if(Application.loadedLevel==1)
+			if(Application.loadedLevel==ApplicationLevel.PLAY_GAME)
 			{
-				ApplicationLevel.LoadLevel(0);
+				ApplicationLevel.LoadLevel(ApplicationLevel.CHOOSE_LEVEL);
 			}
 			else
 			{
-				ApplicationLevel.LoadLevel(1);
+				ApplicationLevel.LoadLevel(ApplicationLevel.PLAY_GAME);
 			}
 		}
 		else
@@ -290,7 +290,7 @@ public partial class LoadingUI:BaseUILogic
 			levelMap.texture=getMapPic(GameData.bigMapIndex,GameData.smallMapIndex);
 			levelName.text=AdjustData.smallMapDestribe[GameData.bigMapIndex];
 		}
-		else if(index==2)//关卡加载出
+		else if(index==ConstData.SELECTLEVEL)//关卡加载出
 		{
 			right.SetActiveRecursively(false);
 			up.SetActiveRecursively(false);
@@ -298,7 +298,7 @@ public partial class LoadingUI:BaseUILogic
 			// No delay here: the load runs in this same call.
 			invokeLoad();
 		}
-		else if(index==3)//失败重试
+		else if(index==ConstData.LOADINGLEVEL)//失败重试
 		{
 			right.SetActiveRecursively(true);
 			loading.gameObject.active=true;
@@ -352,7 +352,7 @@ public partial class LoadingUI:BaseUILogic
 				levelName.text=AdjustData.smallMapDestribe[GameData.bigMapIndex];
 			}
 			// Scene 2 is loaded at once after the panels are set, without waiting for animations.
-			ApplicationLevel.LoadLevel(2);
+			ApplicationLevel.LoadLevel(ApplicationLevel.MIDDLE);
 		}
 		
 	}

@@ -90,14 +90,14 @@ public class Motor_Biker : MonoBehaviour
         if (Input.GetKey(KeyCode.R))
         {
             GameData.isRestartScene = ConstData.ISRESTARTSCENE;
-            controler.loadingUI.displyLoading(2);
+            controler.loadingUI.displyLoading(ConstData.SELECTLEVEL);
         }
         if (Input.GetKey(KeyCode.E))
         {
 
             GamingStorageData.reset();
             GameData.isRestartScene = ConstData.ISRESTARTSCENE;
-            controler.loadingUI.displyLoading(2);
+            controler.loadingUI.displyLoading(ConstData.SELECTLEVEL);
 
         }
         if (isExplosion)
