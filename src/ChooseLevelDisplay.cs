@@ -64,8 +64,8 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 		// SMALL_MAP_COUNT small maps a page, e.g. page 1, bit 3 reports 19.
 		for(int i = AdjustData.SMALL_MAP_COUNT - 1;i >= 0;i--)
 		{
-			int orString = (FileData.smallMapPassed[mapPage]&(1 << i));
-			if(orString != 0)
+			int passedBit = (FileData.smallMapPassed[mapPage]&(1 << i));
+			if(passedBit != 0)
 			{
 				mapIndex = i;
 				break;
@@ -289,13 +289,13 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 	/// <summary>
 	/// Counts the set bits among the three lowest bits of the mask, e.g. 0b101 gives 2.
 	/// </summary>
-	public int getStarCount(int i)
+	public int getStarCount(int mask)
 	{
 		int starCount = 0;
 		for(int j = 0;j < 3;j++)
 		{
-			int or = i & (1 << j);
-			if(or != 0)
+			int bit = mask & (1 << j);
+			if(bit != 0)
 			{
 				starCount ++;
 			}
@@ -306,7 +306,7 @@ public partial class ChooseLevelDisplay : MonoBehaviour
 	public void setUnitPosition(GameObject obj,int i,int j)
 	{
 		//偏移位置是： textDiffPosition ，这样来解决。
-		obj.transform.position = startPosition + new Vector3((int)((j)%5) * diffX,-(int)((j)/5) * diffY,0) + obj.transform.localPosition - textDiffPosition;
+		obj.transform.position = startPosition + new Vector3((j % 5) * diffX,-(j / 5) * diffY,0) + obj.transform.localPosition - textDiffPosition;
 	}
 	
 	public bool checkIsLevelIsOk(int bigMap,int smallMap)

@@ -72,8 +72,8 @@ public class ChooseLevelList : BaseUILogic
 			{
 				for(int j = 0;j < AdjustData.SMALL_MAP_COUNT;j++)
 				{
-					string smallLevelBaseName = SMALL_LEVEL_BASE_NAME+"_"+i+"_"+j;
-					if(trans.name.ToLower().Equals(smallLevelBaseName))
+					string smallLevelName = SMALL_LEVEL_BASE_NAME+"_"+i+"_"+j;
+					if(trans.name.ToLower().Equals(smallLevelName))
 					{
 						clickButton[i,j] = trans.gameObject.GetComponent<SmallLevelUnit>().backgroundUi.AddComponent<ClickButton>();
 						backgroundAnimation[i,j] = clickButton[i,j].gameObject.GetComponent<SmallLevelCheckAppear>().unit.backgroundMesh.animation;

@@ -126,7 +126,7 @@ public class FileData : MonoBehaviour {
         for (int i = 0; i < AdjustData.BIG_MAP_COUNT; i++)
         {
             // The first five levels of the first map are open from the start.
-            smallMapPassed[i] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[i], i == 0 ? Func.xx(5) : 0);
+            smallMapPassed[i] = PlayerPrefs.GetInt(SMALL_MAP_PASSED[i], i == 0 ? Func.firstLevelsMask(5) : 0);
             limitRecormd[i] = PlayerPrefs.GetInt(LIMIT_RECORDM[i], 0);
             for (int j = 0; j < AdjustData.SMALL_MAP_COUNT; j++)
             {
@@ -207,11 +207,11 @@ public class FileData : MonoBehaviour {
     }
     //解锁大地图
     public static void lockBigMap(int bigMapIndex){
-        // Small map flags are set from Func.xx only the first time this big map unlocks, so
+        // Small map flags are set from Func.firstLevelsMask only the first time this big map unlocks, so
         // progress is not wiped when it is unlocked again.
         if ((FileData.bigMapPassed & (1 << bigMapIndex)) == 0)
         {
-            FileData.smallMapPassed[bigMapIndex] = Func.xx(5);
+            FileData.smallMapPassed[bigMapIndex] = Func.firstLevelsMask(5);
         }
         FileData.bigMapPassed |= 1 << bigMapIndex;
         PlayerPrefs.SetInt(FileData.SMALL_MAP_PASSED[bigMapIndex], smallMapPassed[bigMapIndex]);

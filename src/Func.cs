@@ -31,9 +31,9 @@ public class Func
     }
 
     /// <summary>
-    /// Mask of the first n levels: xx(5) = 31.
+    /// Mask of the first n levels: firstLevelsMask(5) = 31.
     /// </summary>
-    public static int xx(int n)
+    public static int firstLevelsMask(int n)
     {
         return (1 << n) - 1;
     }

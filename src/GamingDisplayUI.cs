@@ -612,14 +612,14 @@ public class GamingDisplayUI : MonoBehaviour {
         RoadAllObj.SetActiveRecursively(true);
         isUnDisplayState = false;
 
-        bool flag = true;
+        bool showFlame = true;
         //教学模式前面章节不需要下列UI
         if (GameData.isTeach && controler.teachUI.myState <= TeachUI.STATE.Point)
         {
-            flag = false;
+            showFlame = false;
         }
 
-        if (flag)
+        if (showFlame)
         {
             flamePushBackground.gameObject.active = true;
             flameClickBackground.gameObject.active = true;

@@ -133,7 +133,7 @@ public class HelpUI : BaseUILogic
 
         //添加说明
 
-        bool flag = false;
+        bool hasUncollectedCoin = false;
 
         // Scans from the last coin back and points at the first uncollected one found, which is
         // the highest index. Each index must exist in gamingDisplayUI.coin.
@@ -145,12 +145,12 @@ public class HelpUI : BaseUILogic
                 coinArrow.gameObject.transform.position = controler.gamingDisplayUI.coin[i].transform.position - new Vector3(6.4f, 8.2f, 6);
                 coinCircle.gameObject.transform.position = modelUiCamera.WorldToViewportPoint(controler.gamingDisplayUI.coin[i].transform.position) + new Vector3(0, 0.025f, 0);
                 coinText.gameObject.transform.position = modelUiCamera.WorldToViewportPoint(controler.gamingDisplayUI.coin[i].transform.position) - new Vector3(0.06f, 0.12f, 0);
-                flag = true;
+                hasUncollectedCoin = true;
                 break;
             }
         }
 
-        if (!flag)
+        if (!hasUncollectedCoin)
         {
             coinArrow.gameObject.active = false;
             coinCircle.gameObject.active = false;

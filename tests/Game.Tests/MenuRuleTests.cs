@@ -18,7 +18,7 @@ public class MenuRuleTests : Play
         Assert.True(FileData.checkSmallMapCanPlay(0, 4));
         Assert.False(FileData.checkSmallMapCanPlay(0, 5));
         FileData.lockSmallMap(0, 3);
-        Assert.Equal(Func.xx(9), FileData.smallMapPassed[0]);
+        Assert.Equal(Func.firstLevelsMask(9), FileData.smallMapPassed[0]);
         Assert.Equal("511", saved("smallMapPass0"));
         FileData.lockBigMap(2);
         Assert.Equal(31, FileData.smallMapPassed[2]);
@@ -26,7 +26,7 @@ public class MenuRuleTests : Play
         Assert.False(FileData.checkBigMapCanPlay(1));
         FileData.lockSmallMap(2, 4);
         FileData.lockBigMap(2);
-        Assert.Equal(Func.xx(10), FileData.smallMapPassed[2]);
+        Assert.Equal(Func.firstLevelsMask(10), FileData.smallMapPassed[2]);
         Host.start();
         Assert.Equal(5, FileData.bigMapPassed);
         Assert.Equal(new[] { 511, 0, 1023, 0 }, FileData.smallMapPassed);
