@@ -47,9 +47,7 @@ public class BaseBiker : Biker
     /// </summary>
     override public void findTransform()
     {
-        Transform[] transs;
-        transs = biker.transform.GetComponentsInChildren<Transform>();
-        foreach (Transform tran in transs)
+        foreach (Transform tran in biker.transform.GetComponentsInChildren<Transform>())
         {
             if (tran.name.Equals(ROOT))
             {

@@ -141,8 +141,7 @@ public abstract class Biker : MonoBehaviour
     /// </summary>
     public void addMessageToBiker()
     {
-        Transform[] trans;
-        trans = biker.GetComponentsInChildren<Transform>();
+        Transform[] trans = biker.GetComponentsInChildren<Transform>();
 
         foreach (Transform tran in trans)
         {

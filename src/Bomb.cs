@@ -15,9 +15,9 @@ public class Bomb : MonoBehaviour
     /// </summary>
     void Start()
     {
-        GameObject particle = Resources.Load("Scene/Particle/explosion") as GameObject;
-        bomeParticle = Instantiate(particle) as GameObject;
-        this.particle = bomeParticle.GetComponent<ParticleSystem>();
+        GameObject explosionPrefab = Resources.Load("Scene/Particle/explosion") as GameObject;
+        bomeParticle = Instantiate(explosionPrefab) as GameObject;
+        particle = bomeParticle.GetComponent<ParticleSystem>();
         bomeParticle.gameObject.active = false;
         bomeParticle.transform.position = transform.position;
         bomeParticle.transform.parent = transform;

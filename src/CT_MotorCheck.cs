@@ -117,16 +117,13 @@ public class CT_MotorCheck : MonoBehaviour {
         if(Mathf.Abs(vel.z) < 0.4f) {
             return;
         }
-        float x, k;
-        Vector3 rotate = controler.ct_motor.myMotor.motorRigidbody.transform.eulerAngles;
-        x = rotate.x;
-        k = 6.0f;
+        float x = controler.ct_motor.myMotor.motorRigidbody.transform.eulerAngles.x;
+        float k = 6.0f;
         // Euler x of 10 to 80 degrees counts as nose down while moving +z, 280 to 350 as nose down
         // while moving -z. The factor grows from k/2 at the gentle end to k at the steep end; at x
         // = 45 and a 0.02 s step it is (0.5*3 + 3) * 1.6 * 0.02 + 1 = 1.144 per step.
         if(x >= 10 && x <= 80) {
-            Vector3 angle1 = controler.ct_motor.myMotor.motorRigidbody.velocity;
-            if(angle1.z > 0) {
+            if(controler.ct_motor.myMotor.motorRigidbody.velocity.z > 0) {
                 controler.ct_motor.myMotor.motorRigidbody.velocity *= ((x - 10) / 70 * k / 2 + k / 2) * 1.6f * Time.fixedDeltaTime + 1;
             }
         }

@@ -177,10 +177,9 @@ public partial class DieClickUI : BaseUILogic {
 	}
 
 	public override void commonTapButton(BaseButton obj){
-		int sign = obj.sign;
 		// Listen is handled before the purchase check, so a tap can skip the intro even while the
 		// store is open.
-		switch(sign){
+		switch(obj.sign){
 		case ConstData.BUTTON_LISTEN:
 			if(isListen){
 				displayUI();
@@ -383,15 +382,10 @@ public partial class DieClickUI : BaseUILogic {
 	/// </summary>
 	public bool checkLimit(){
 		if(FileData.loadingTime.Equals("-10")){
-			DateTime  tempLoadTime = DateTime.Now;
-			FileData.loadingTime = tempLoadTime.AddDays(AdjustData.limitDay).ToString();
+			FileData.loadingTime = DateTime.Now.AddDays(AdjustData.limitDay).ToString();
 			FileData.saveLoadTime();
 		}
-		DateTime  tempJ;
-		float tempCompareValue;
-		tempJ = DateTime.Parse(FileData.loadingTime);
-		tempCompareValue = DateTime.Compare(tempJ,DateTime.Now);
-		if(tempCompareValue < 0){
+		if(DateTime.Compare(DateTime.Parse(FileData.loadingTime),DateTime.Now) < 0){
 			return false;			
 		}
 		return true;

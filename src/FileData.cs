@@ -191,8 +191,7 @@ public class FileData : MonoBehaviour {
     //摩托是否购买
     public static Boolean isMotorBuy(int index)
     {
-        int temp = haveMotor & 1 << index;
-        if (temp == 0)
+        if ((haveMotor & 1 << index) == 0)
         {
             return false;
         }

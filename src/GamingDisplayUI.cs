@@ -256,8 +256,7 @@ public class GamingDisplayUI : MonoBehaviour {
 
         //flame 的坐标设置
 
-        Vector3 temp = controler.followMotor.guiModelCamera.ViewportToWorldPoint(new Vector3(0.9586999f, 0.32f, 10));
-        flamePlane.transform.position = temp;
+        flamePlane.transform.position = controler.followMotor.guiModelCamera.ViewportToWorldPoint(new Vector3(0.9586999f, 0.32f, 10));
         flamePlameMesh = flamePlane.GetComponent<MeshFilter>().mesh;
         flamePlaneMeshUV = new Vector2[flamePlameMesh.vertices.Length];
 

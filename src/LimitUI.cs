@@ -83,8 +83,7 @@ public class LimitUI:BaseUILogic
 	{
 		// Expired (-1) once the deadline is earlier than now; the countdown text is then left
 		// unchanged.
-		float isOver=DateTime.Compare(loadTime,DateTime.Now);
-		if(isOver<0)
+		if(DateTime.Compare(loadTime,DateTime.Now)<0)
 		{
 			isOverSoon=-1;
 		}
@@ -158,14 +157,12 @@ public class LimitUI:BaseUILogic
 		// days and saved, so it survives restarts.
 		if(FileData.loadingTime.Equals("-10"))
 		{
-			DateTime loadtime=DateTime.Now;
-			FileData.loadingTime=loadtime.AddDays(AdjustData.limitDay)+"";
+			FileData.loadingTime=DateTime.Now.AddDays(AdjustData.limitDay)+"";
 			FileData.saveLoadTime();
 		}
 		// The deadline is written and parsed as a DateTime string in the current culture.
 		loadTime=DateTime.Parse(FileData.loadingTime);
-		float isOver=DateTime.Compare(loadTime,DateTime.Now);
-		if(isOver<0)
+		if(DateTime.Compare(loadTime,DateTime.Now)<0)
 		{
 			return false;
 		}

@@ -346,8 +346,7 @@ public class SettingClickUI : BaseUILogic
 		// For level 1 isDisplay is set immediately; otherwise it becomes true only after 0.2 s
 		// through setDisplayTrue, so an Escape in that window does not close the screen as it
 		// opens.
-		float time = 0.2f;
-		Invoke("setDisplayTrue",time);
+		Invoke("setDisplayTrue",0.2f);
 		this.level = level;
 		displayBaseUI();
 		if(level==1)

@@ -13,8 +13,6 @@ public class SnowParticle : BaseParticle
     {
         if (!DebugGame.isParticleSystemHave)
             return;
-        if (!DebugGame.isParticleSystemHave)
-            return;
         isStart = true;
         gameObject.active = true;
         gameObject.transform.position = startTransform.position + position;
