@@ -8,7 +8,7 @@ public class MenuJobTests : Play
     static bool music() { MainUI m = one<MainUI>(); return m.myAudio.audioSource[(int)Audio.STATE_AUDIO_NAME.GUI_BACKGROUND].isPlaying; }
 
     [Fact]
-    public void Job01_laterLaunch_readsSaveShowsBarAndOpensMenu()
+    public void laterLaunch_readsSaveShowsBarAndOpensMenu()
     {
         menu("coinCount int 1234", "starCount int 7");
         Assert.Equal("1234", text("CommonClickUI.coinText"));
@@ -22,7 +22,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job01_firstLaunch_startsTheTutorialRace()
+    public void firstLaunch_startsTheTutorialRace()
     {
         start("music int 0");
         run("wait 1");
@@ -33,7 +33,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job02_exitDialog_noClosesMoreGamesCallsBridgeYesQuits()
+    public void exitDialog_noClosesMoreGamesCallsBridgeYesQuits()
     {
         menu();
         run("key Escape");
@@ -51,7 +51,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job03_levelSelect_lockedTileTipsUnlockedTileOpensTask_exitBack()
+    public void levelSelect_lockedTileTipsUnlockedTileOpensTask_exitBack()
     {
         menu("starCount int 4");
         run("tap MainUI.playPic", "wait 1", "tap smalllevel_0_7");
@@ -73,7 +73,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job03_levelSelect_pageButtonsTurnPagesAndNameThem()
+    public void levelSelect_pageButtonsTurnPagesAndNameThem()
     {
         menu();
         run("tap MainUI.playPic", "wait 1", "tap ChooseLevelList.nextIndexListPic", "wait 1");
@@ -89,7 +89,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job04_taskScreen_showsMissionsAndMarks_nextOpensGarage()
+    public void taskScreen_showsMissionsAndMarks_nextOpensGarage()
     {
         menu("smallMapSituation0_2 int 6");
         run("tap MainUI.playPic", "wait 1", "tap smalllevel_0_2", "wait 1");
@@ -108,7 +108,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job05_garage_browseBuyUpgradeAndBackToMenu()
+    public void garage_browseBuyUpgradeAndBackToMenu()
     {
         menu("coinCount int 32500");
         run("tap MainUI.garagePic", "wait 0.5", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic");
@@ -147,7 +147,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job05_garage_tooFewCoinsToBuyOpensStore()
+    public void garage_tooFewCoinsToBuyOpensStore()
     {
         menu("coinCount int 100");
         run("tap MainUI.garagePic", "wait 0.5", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.nextPic", "tap GarageClickUI.buyMotorPic");
@@ -158,7 +158,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job06_settings_choicesAreSavedAndSurviveRestart()
+    public void settings_choicesAreSavedAndSurviveRestart()
     {
         menu();
         run("tap MainUI.settingPic", "wait 0.5", "tap SettingClickUI.musicButtonPic", "tap SettingClickUI.soundButtonPic", "tap SettingClickUI.handleButtonPic");
@@ -179,7 +179,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job07_store_packIsGrantedOnlyWhenPaySdkReportsSuccess()
+    public void store_packIsGrantedOnlyWhenPaySdkReportsSuccess()
     {
         menu("coinCount int 100");
         run("tap CommonClickUI.addCoinPic", "tap StoreUI.purchasePic2");
@@ -198,7 +198,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job08_dailyBonus_launchIsCountedAndStartedPanelSavesPercent()
+    public void dailyBonus_launchIsCountedAndStartedPanelSavesPercent()
     {
         menu();
         Assert.Equal("1", saved("dailyLoadingCount"));
@@ -216,7 +216,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job09_limitedOffer_buyBike2EndsTheOfferAndOpensGarage()
+    public void limitedOffer_buyBike2EndsTheOfferAndOpensGarage()
     {
         menu("coinCount int 30500", "haveMotor int 3");
         Assert.True(shown("MainUI.limitPic"));
@@ -234,7 +234,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job09_limitedOffer_shortOfCoinsOpensStore()
+    public void limitedOffer_shortOfCoinsOpensStore()
     {
         menu("coinCount int 29999");
         run("tap MainUI.limitPic", "wait 0.3", "tap LimitUI.okPic");
@@ -245,7 +245,7 @@ public class MenuJobTests : Play
     }
 
     [Fact]
-    public void Job10_savedProgress_isReadBackOnTheNextStart()
+    public void savedProgress_isReadBackOnTheNextStart()
     {
         menu("coinCount int 5", "starCount int 6", "haveMotor int 23", "useMotor int 4", "havePerson int 3", "usePerson int 0",
             "motorProperty4_2 int 3", "bigMapPass int 3", "smallMapPass1 int 31", "smallMapSituation1_2 int 3",

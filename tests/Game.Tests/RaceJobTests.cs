@@ -9,7 +9,7 @@ public class RaceJobTests : Play
     static Vector3 bike() { return hub().ct_motor.myMotor.motorRigidbody.transform.position; }
 
     [Fact]
-    public void Job11_drive_hudShowsLevelLivesClock_keysAndButtonsMoveTheBike()
+    public void drive_hudShowsLevelLivesClock_keysAndButtonsMoveTheBike()
     {
         race(2);
         Assert.Equal("Level : 3", text("GamingDisplayUI.levelCount"));
@@ -31,7 +31,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job11_savedButtonsSteering_showsPitchButtonsInTheFirstRace_heldTogetherWithAccelerate()
+    public void savedButtonsSteering_showsPitchButtonsInTheFirstRace_heldTogetherWithAccelerate()
     {
         race(0, "isUseGravity int 0");
         Assert.True(shown("pitchup"));
@@ -45,7 +45,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job12_checkpointAndCoin_marksRespawnPointAndCoinSnapshot()
+    public void checkpointAndCoin_marksRespawnPointAndCoinSnapshot()
     {
         race(0, "coinCount int 500");
         GamingDisplayUI hud = hub().gamingDisplayUI;
@@ -78,7 +78,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job13_airtime_showsSoarTimeAndFillsBoost_boostButtonBurnsIt()
+    public void airtime_showsSoarTimeAndFillsBoost_boostButtonBurnsIt()
     {
         race();
         // on a device whose numbers take a decimal comma
@@ -101,7 +101,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job14_finish_savesMarksStarsCoinsUnlocksAndReturnsToLevelSelect()
+    public void finish_savesMarksStarsCoinsUnlocksAndReturnsToLevelSelect()
     {
         race(0, "bounds float 0.08");
         run("contact bike coin0", "contact bike coin2", "contact bike end");
@@ -120,7 +120,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job15_crash_freeRetriesRestartAtCheckpoint_thenDieScreenPricesContinue()
+    public void crash_freeRetriesRestartAtCheckpoint_thenDieScreenPricesContinue()
     {
         race(0, "coinCount int 700");
         run("contact bike checkPoint0", "contact \"Bip02 Head\" ground");
@@ -142,7 +142,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job16_pause_resumeAndSettingsAndBackToPause()
+    public void pause_resumeAndSettingsAndBackToPause()
     {
         race();
         run("key Escape", "wait 0.1");
@@ -163,7 +163,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job16_pause_restartStartsTheRunAgain_menuLeavesForLevelSelect()
+    public void pause_restartStartsTheRunAgain_menuLeavesForLevelSelect()
     {
         race();
         run("contact bike checkPoint0", "hold UpArrow", "wait 1", "up UpArrow", "tap reset", "wait 0.1", "tap PauseClickUI.restartButtonPic", "wait 1.5");
@@ -177,7 +177,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job17_help_freezesTheGameUntilClosed()
+    public void help_freezesTheGameUntilClosed()
     {
         race();
         run("tap help");
@@ -193,7 +193,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job18_tutorial_eachStepFreezesTheGameUntilItsControlIsUsed()
+    public void tutorial_eachStepFreezesTheGameUntilItsControlIsUsed()
     {
         start();
         run("wait 4");
@@ -237,7 +237,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job18_tutorial_buttonsSteeringTiltStepShowsAndTakesThePitchButtons()
+    public void tutorial_buttonsSteeringTiltStepShowsAndTakesThePitchButtons()
     {
         start();
         run("wait 4", "tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 3");
@@ -249,7 +249,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job18_tutorial_skipFromPauseEndsItAtTheMenu()
+    public void tutorial_skipFromPauseEndsItAtTheMenu()
     {
         start();
         run("wait 4", "tap TeachUI.modeButtonPic", "tap TeachUI.okPic", "wait 0.5", "press acc", "wait 0.2", "release", "wait 0.5");
@@ -265,7 +265,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job19_video_rewardsOnlyWhenAdSdkReportsIt()
+    public void video_rewardsOnlyWhenAdSdkReportsIt()
     {
         menu("coinCount int 10");
         run("tap CommonClickUI.videoPic");
@@ -281,7 +281,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job19_adsAtTheirPoints()
+    public void adsAtTheirPoints()
     {
         race();
         string all = log.ToString();
@@ -292,7 +292,7 @@ public class RaceJobTests : Play
     }
 
     [Fact]
-    public void Job20_levelLook_fogPerLevelFansTurnSmallScreenRelaysButtons()
+    public void levelLook_fogPerLevelFansTurnSmallScreenRelaysButtons()
     {
         menu("smallMapPass0 int 255");
         run("screen 640 480");
